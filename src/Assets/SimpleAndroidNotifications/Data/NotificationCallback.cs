@@ -1,0 +1,11 @@
+namespace Assets.SimpleAndroidNotifications.Data
+{
+    /// <summary>
+    /// Record holding a notification's Id and its Data string.
+    /// </summary>
+    public class NotificationCallback
+    {
+        public int Id;
+        public string Data;
+    }
+}
