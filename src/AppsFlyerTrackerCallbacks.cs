@@ -1,6 +1,6 @@
 using Core.Utils;
 using JetBrains.Annotations;
-using LanneVik.Player;
+using static LanneVik.Player;
 using Evrario.Au;
 using Evrario.Network;
 using System.Collections;

@@ -9,7 +9,7 @@ public class AutoTap : BaseBoost
 
     protected override void HandleBoostActivated(BoostScriptable boost, bool active)
     {
-        if (boost.boostId == BoostId.AUTO_TAP)
+        if (boost.boostId == BoostId.AUTOTAP)
         {
             m_boost = boost;
             m_active = active;

@@ -59,9 +59,9 @@ public class CameraController : BaseBehaviour
     private void UpgradePurchased(UpgradeId type)
     {
         int numFishermen = FishermenManager.Instance.GetNumFishermen();
-        // Reacts only to upgrade ids above TINTED_SUNGLASS and up to S26, and only when the
+        // Reacts only to the fisherman upgrade ids, and only when the
         // fisherman count has grown.
-        if (type > UpgradeId.TINTED_SUNGLASS && type <= UpgradeId.S26 && numFishermen > m_numFishermen)
+        if (type > UpgradeId.BAIT && type <= UpgradeId.FISHERMAN24 && numFishermen > m_numFishermen)
         {
             m_numFishermen = numFishermen;
             // Size grows linearly up to 25 fishermen, and Mathf.Lerp clamps it beyond that. For

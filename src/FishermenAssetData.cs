@@ -1,6 +1,6 @@
 using Core.Localisation;
 using Core.Utils;
-using IdleFishingServerObjects.IdleFishingUpgrade;
+using static IdleFishingServerObjects.IdleFishingUpgrade;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "FishermenAssetsData")]

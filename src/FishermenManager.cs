@@ -1,6 +1,6 @@
 using System;
 using Core.Utils;
-using IdleFishingServerObjects.IdleFishingUpgrade;
+using static IdleFishingServerObjects.IdleFishingUpgrade;
 using System.Collections.Generic;
 using Core;
 using UI.Popups;
@@ -219,7 +219,7 @@ public class FishermenManager : MonoSingleton<FishermenManager>
         {
             // Relies on fisherman upgrade ids being contiguous from BOAT1, so BOAT1 + 3 gives id
             // 3.
-            int fishermanId = upgradeId - UpgradeId.BOAT1;
+            int fishermanId = upgradeId - UpgradeId.FISHERMAN0;
             BigInteger earningPerSecond = UpgradesManager.Instance.GetEarningsPerSecond(upgradeId,-1);
             FishermanProfile fm = CreateFisherMan(upgradeId, fishermanId, level, earningPerSecond);
             
@@ -243,7 +243,7 @@ public class FishermenManager : MonoSingleton<FishermenManager>
 
     private void CreatePrestige(UpgradeId upgradeId, int level)
     {
-        int prestigeId = upgradeId - UpgradeId.OCEAN;
+        int prestigeId = upgradeId - UpgradeId.PRESTIGE0;
         BigInteger earningPerSecond = UpgradesManager.Instance.GetEarningsPerSecond(upgradeId,-1);
         
         FishermanProfile profile = new FishermanProfile();
@@ -303,7 +303,7 @@ public class FishermenManager : MonoSingleton<FishermenManager>
             if (level == 1)
             {
                 // That's the first buy of this fisher man
-                int fishermanId = upgradeId- UpgradeId.BOAT1;
+                int fishermanId = upgradeId- UpgradeId.FISHERMAN0;
                 BigInteger earningPerSecond = UpgradesManager.Instance.GetEarningsPerSecond(upgradeId,-1);
                 
                 FishermanProfile fishermanProfile = CreateFisherMan(upgradeId, fishermanId, level, earningPerSecond);

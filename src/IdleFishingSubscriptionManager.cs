@@ -7,7 +7,7 @@ using Evrario.Market;
 
 public class IdleFishingSubscriptionManager : SubscriptionManager
 {
-    public static IdleFishingSubscriptionManager Instance { get { return GetTypedInstance<IdleFishingSubscriptionManager>(); } }
+    public static new IdleFishingSubscriptionManager Instance { get { return GetTypedInstance<IdleFishingSubscriptionManager>(); } }
     /// <summary>
     /// Always returns false, keeping subscriptions switched off on the client.
     /// </summary>

@@ -35,14 +35,14 @@ public class InventoryItemThemeManager : MonoSingleton<InventoryItemThemeManager
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        Evrario.Utils.KangaEvents.GameSettingsUpdated -= HandleRecievedGameSettings;
+        Kanga.Utils.KangaEvents.GameSettingsUpdated -= HandleRecievedGameSettings;
     }
 
 	protected override void Init()
 	{
         // Subscribed before the first check so later settings updates are also handled;
         // unsubscribed in OnDestroy.
-        Evrario.Utils.KangaEvents.GameSettingsUpdated += HandleRecievedGameSettings;
+        Kanga.Utils.KangaEvents.GameSettingsUpdated += HandleRecievedGameSettings;
         CreateDictionary();
 		
         // Load overwrites fields of this instance, so it must exist before Load runs.

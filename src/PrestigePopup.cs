@@ -15,7 +15,7 @@ public class PrestigePopup : PopupBase
     /// </summary>
     public void Configure(Action yes)
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.CAN_PRESTIGE_POPUP, SOUNDTYPE.UI);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.CAN_PRESTIGE_POPUP, AudioChannels.CHANNEL_SFX);
 
         m_yes = yes;
     }
@@ -26,7 +26,7 @@ public class PrestigePopup : PopupBase
         // changes is already applied when the popup goes away.
         m_yes();
 
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, SOUNDTYPE.UI);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX);
         // accepted_int is 1 here and 0 in OnNo, so both outcomes are logged under the same event
         // and key.
         Dispatcher.SendEvent("prestige_popup", "accepted_int", 1);
@@ -35,7 +35,7 @@ public class PrestigePopup : PopupBase
 
     public void OnNo()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, SOUNDTYPE.UI);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX);
         Dispatcher.SendEvent("prestige_popup", "accepted_int", 0);
         Close();
     }

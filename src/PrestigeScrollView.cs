@@ -58,7 +58,7 @@ public class PrestigeScrollView : BaseBehaviour
         var cashAmount = MonoSingleton<Kitty>.Instance.GetCashAmount();
 
         // Clears the attention wiggle on tab 2 each time the list is rebuilt.
-        GameEvents.SendTabWiggleEvent(2U, false);
+        GameEvents.SendTabWiggleEvent(2, false);
 
         for(int i = 0; i < m_prestiges.Count; i++)
         {

@@ -28,7 +28,7 @@ public class SubscriptionButton : BaseBehaviour
   {
     // The tracking label comes from the inspector and is sent as-is, even when empty.
     Core.Analytics.Dispatcher.SendEvent("vip_pressed", "location", m_location);
-    MonoSingleton<AudioManager>.Instance.PlayOneShot(BUTTON_POSITIVE, (int)AudioChannels.UI, 1f);
+    MonoSingleton<AudioManager>.Instance.PlayOneShot(BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
     PopupBase.ShowPopup<PopUpSubscription>("Prefabs/PopUps/PopUpSubscription", null);
   }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 #region UpgradeCell
-public class UpgradeCell : VariableKittyCell
+public partial class UpgradeCell : VariableKittyCell
 {
     #region fields
     private BaseUpgrade upgrade;

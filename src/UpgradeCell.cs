@@ -12,7 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-public class UpgradeCell : BaseBehaviour
+public partial class UpgradeCell : VariableKittyCell
 {
     private const string ANIM_UCLOCKED = "UCLocked";
     private const string ANIM_UCUNLOCK = "UCUnlock";
@@ -114,7 +114,7 @@ public class UpgradeCell : BaseBehaviour
 
             if (canAfford)
             {
-                GameEvents.SendTabWiggleEvent(1U, true);
+                GameEvents.SendTabWiggleEvent(1, true);
             }
         }
     }
@@ -209,7 +209,7 @@ public class UpgradeCell : BaseBehaviour
 
         if (canAfford && m_started)
         {
-            GameEvents.SendTabWiggleEvent(1U, true);
+            GameEvents.SendTabWiggleEvent(1, true);
         }
 
         // A crew member at level 0 shows Unlock or Locked in place of a level number. This
@@ -287,14 +287,14 @@ public class UpgradeCell : BaseBehaviour
             MonoSingleton<UpgradesManager>.Instance.SetRodBoostActive(true);
         }
 
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, SOUNDTYPE.UI);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX);
         HapticFeedbackManager.MEDIUM_IMPACT_HAPTIC.Trigger();
 
         // Runs before the purchase event, so the cell already shows the new level and cost when
         // listeners react.
         Reconfigure();
 
-        GameEvents.SendTabWiggleEvent(1U, false);
+        GameEvents.SendTabWiggleEvent(1, false);
         GameEvents.SendUpgradePurchasedEvent(m_upgradeId);
 
         List<Dispatcher.Param> parameters = new List<Dispatcher.Param>();

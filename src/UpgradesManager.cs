@@ -25,10 +25,10 @@ public class UpgradesManager : MonoSingleton<UpgradesManager>, UpgradesServer.ID
         // Computed once per server load; GotUpgrades clears the flag so new data is used.
         if(!m_precalculatedFishermanMultiplier)
         {
-            m_precalculatedValues = new Core.BigInteger[(int) UpgradeId.LENGTH];
+            m_precalculatedValues = new Core.BigInteger[(int) UpgradeId.NUM_OF];
             Core.BigInteger value = 1;
-            // Every id from FISHERMAN01 up must have loaded data. Slots below it stay unset.
-            for(int i = (int) UpgradeId.FISHERMAN01; i < m_precalculatedValues.Length; ++i)
+            // Every id from FISHERMAN0 up must have loaded data. Slots below it stay unset.
+            for(int i = (int) UpgradeId.FISHERMAN0; i < m_precalculatedValues.Length; ++i)
             {
                 UpgradeData upgradeData = m_upgrades[i];
                 // Running product across fishermen in id order, each using its level-0 multiplier
@@ -90,7 +90,7 @@ public class UpgradesManager : MonoSingleton<UpgradesManager>, UpgradesServer.ID
 
     private void Reset()
     {
-        for(int i = 0; i < (int) UpgradeId.LENGTH; i++)
+        for(int i = 0; i < (int) UpgradeId.NUM_OF; i++)
         {
             UpgradeId id = (UpgradeId) i;
             // Reads every slot's type, so all ids must have data loaded.
@@ -285,7 +285,7 @@ public class UpgradesManager : MonoSingleton<UpgradesManager>, UpgradesServer.ID
     public void GotUpgrades(Evrario.EvrarioUpgrade[] upgrades, bool cached)
     {
         // Ids the server does not return stay null.
-        m_upgrades = new UpgradeData[(int) UpgradeId.LENGTH];
+        m_upgrades = new UpgradeData[(int) UpgradeId.NUM_OF];
 
         foreach(Evrario.EvrarioUpgrade upgrade in upgrades)
         {

@@ -37,7 +37,7 @@ namespace UI
 
         public void PlayAudioClip(string name)
         {
-            MonoSingleton<AudioManager>.Instance.PlayOneShot(name, Core.Audio.AudioType.UI, 1f);
+            MonoSingleton<AudioManager>.Instance.PlayOneShot(name, AudioChannels.CHANNEL_SFX, 1f);
         }
 
 		public virtual void OnBackPressed()

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Core.Notifications
+{
+    public class Notification
+    {
+        public Notification(string id, string group) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Kanga.Utils
+{
+    public static class KangaEvents
+    {
+        public static event System.Action GameSettingsUpdated;
+    }
+}

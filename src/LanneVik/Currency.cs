@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace LanneVik
+{
+    public class Currency : Evrario.ServerObjectDocument
+    {
+        public string code;
+    }
+}

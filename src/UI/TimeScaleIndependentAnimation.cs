@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UI
+{
+    public class TimeScaleIndependentAnimation : UnityEngine.MonoBehaviour
+    {
+        public void Play(string animationName) { throw new System.NotImplementedException(); }
+    }
+}
