@@ -1,7 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using Core.Utils;
 
-public class IdleFishingSaveManager : Core.Utils.SaveDataManager
+/// <summary>
+/// The game's save manager. When the app goes to the background or comes back it first sends
+/// GameEvents.PrePause, so the game stores its latest values (Kitty its cash, BoostScrollView its
+/// running boosts) before the data is saved.
+/// </summary>
+public class IdleFishingSaveManager : SaveDataManager
 {
+    public static new IdleFishingSaveManager Instance
+    {
+        get { return GetTypedInstance<IdleFishingSaveManager>(); }
+    }
+
+    protected override void OnPrePause(bool paused)
+    {
+        base.OnPrePause(paused);
+        GameEvents.SendPrePauseEvent(paused);
+    }
 }

@@ -1,8 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using UnityEngine;
 
-public class UpgradeScriptable : UnityEngine.ScriptableObject
+/// <summary>
+/// The built-in part of an upgrade (its id, group and name); the server's IdleFishingUpgrade
+/// whose clientID is the upgradeId name gives its levels.
+/// </summary>
+public class UpgradeScriptable : ScriptableObject
 {
     public UpgradeId upgradeId;
     public GroupType type;

@@ -1,13 +1,31 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using Evrario;
+using IdleFishingServerObjects;
 
+/// <summary>
+/// Fetches the game's upgrades through SysaLia.Upgrades (GET upgrades, kept on disk) and hands
+/// them on as IdleFishingUpgrade documents, first from the cache, then from the server.
+/// </summary>
 public class UpgradesServer
 {
-    public UpgradesServer(UpgradesServer.IDelegate d) { throw new System.NotImplementedException(); }
-    public void RequestUpgrades() { throw new System.NotImplementedException(); }
     public interface IDelegate
     {
-        void GotUpgrades(Evrario.EvrarioUpgrade[] upgrades, bool cached);
+        void GotUpgrades(EvrarioUpgrade[] upgrades, bool cached);
+    }
+
+    private IDelegate m_delegate;
+
+    public UpgradesServer(IDelegate d)
+    {
+        m_delegate = d;
+    }
+
+    public void RequestUpgrades()
+    {
+        BaseOptions options = new BaseOptions();
+        options.requestGroupId = "upgrades";
+
+        SysaLia.Upgrades.GetUpgrades(options, null, null,
+            handler => m_delegate.GotUpgrades(handler.GetHits<IdleFishingUpgrade>().ToArray(), false),
+            handler => m_delegate.GotUpgrades(handler.GetHits<IdleFishingUpgrade>().ToArray(), true));
     }
 }

@@ -1,12 +1,89 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
+using Core.Utils;
+using LanneVik;
+
 namespace Evrario
 {
-    public class CrossPromotionManager : Core.Utils.MonoSingleton<Evrario.CrossPromotionManager>
+    /// <summary>
+    /// The cross-promotion locations and their ads, from the server. Also counts app starts for
+    /// the locations' limits.
+    /// </summary>
+    public class CrossPromotionManager : MonoSingleton<CrossPromotionManager>
     {
-        protected override void Init() { }
-        public Evrario.CrossPromotionLocation GetLocationSettings(string location) { throw new System.NotImplementedException(); }
+        List<CrossPromotionLocationInfo> m_locationInfos = new List<CrossPromotionLocationInfo>();
+        List<CrossPromotionAd> m_ads = new List<CrossPromotionAd>();
+        Dictionary<string, CrossPromotionLocation> m_locations = new Dictionary<string, CrossPromotionLocation>();
+
+        #region Initialize
+
+        protected override void Init()
+        {
+            SaveDataManager.SetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER, SaveDataManager.GetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER) + 1);
+            if (SaveDataManager.GetLong(BucketCrossPromotion.CROSSPROMO_ADD_FIRST) == 0)
+            {
+                SaveDataManager.SetLong(BucketCrossPromotion.CROSSPROMO_ADD_FIRST, Date.GetEpochTimeMills());
+            }
+
+            Fetch("cross_promotion_locations", response => m_locationInfos = GetDocuments<CrossPromotionLocationInfo>(response));
+            Fetch("cross_promotion_ads", response => m_ads = GetDocuments<CrossPromotionAd>(response));
+        }
+
+        void Fetch(string endpoint, System.Action<ResponseObjectHandler> received)
+        {
+            var request = new Request()
+            {
+                method = "GET",
+                endpoint = endpoint,
+                cacheToDisk = true,
+                onlyUseCache = false
+            };
+
+            System.Action<ResponseObjectHandler> handler = response =>
+            {
+                received(response);
+                m_locations.Clear();
+            };
+            MonoSingleton<Server>.Instance.QueueRequest(request, string.Empty, error => { }, handler, handler);
+        }
+
+        static List<T> GetDocuments<T>(ResponseObjectHandler response) where T : ServerObjectDocument
+        {
+            List<T> documents = new List<T>();
+            foreach (string objectId in response.GetOrder())
+            {
+                T document = response.GetHit<T>(objectId);
+                if (document != null)
+                {
+                    documents.Add(document);
+                }
+            }
+            return documents;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Null for a location the server does not list.
+        /// </summary>
+        public CrossPromotionLocation GetLocationSettings(string location)
+        {
+            CrossPromotionLocation settings;
+            if (!m_locations.TryGetValue(location, out settings))
+            {
+                CrossPromotionLocationInfo info = m_locationInfos.Find(candidate => candidate.name == location);
+                if (info == null)
+                {
+                    return null;
+                }
+
+                List<CrossPromotionAd> ads = m_ads.FindAll(ad => ad.locationId == info.objectID && ad.status == "active");
+                ads.Sort((a, b) => a.adIndex.CompareTo(b.adIndex));
+                settings = new CrossPromotionLocation(info, ads);
+                m_locations.Add(location, settings);
+            }
+            return settings;
+        }
     }
 }

@@ -1,11 +1,20 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace Evrario
 {
-    public class EvrarioUpgrade : Evrario.ServerObjectDocument
+    /// <summary>
+    /// An upgrade document; clientID names the game's upgrade it describes. Games subclass it with
+    /// their own levels and parameters.
+    /// </summary>
+    [Serializable]
+    public class EvrarioUpgrade : ServerObjectDocument
     {
         public string clientID;
+
+        protected override void AddMappings()
+        {
+            base.AddMappings();
+            AddMapping("client_id", () => clientID);
+        }
     }
 }

@@ -1,12 +1,23 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace Evrario
 {
-    public abstract class ServerObjectDocument : Evrario.ServerObjectBase
+    /// <summary>
+    /// A server document: a mapped object with its own id, sent by the server under "_id".
+    /// </summary>
+    [Serializable]
+    public abstract class ServerObjectDocument : ServerObjectBase
     {
         public string objectID;
-        protected ServerObjectDocument() { throw new System.NotImplementedException(); }
+
+        protected ServerObjectDocument() : base()
+        {
+        }
+
+        protected override void AddMappings()
+        {
+            base.AddMappings();
+            AddMapping("_id", () => objectID);
+        }
     }
 }

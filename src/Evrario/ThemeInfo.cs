@@ -1,11 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using UnityEngine;
 
 namespace Evrario
 {
+    /// <summary>
+    /// A world theme: the scenery prefab shown while the inventory item with this client id is
+    /// equipped.
+    /// </summary>
+    [System.Serializable]
     public class ThemeInfo
     {
-        public UnityEngine.GameObject prefab;
+        public string clientID;
+        public GameObject prefab;
     }
 }

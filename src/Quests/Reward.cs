@@ -1,11 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace Quests
 {
+    /// <summary>
+    /// A quest's reward. MissionCell reads Ammount as minutes of the fishermen's total earnings.
+    /// </summary>
     public class Reward
     {
-        public int Ammount { get; }
+        private readonly int m_ammount;
+
+        public int Ammount { get { return m_ammount; } }
+
+        public Reward(int ammount)
+        {
+            m_ammount = ammount;
+        }
     }
 }

@@ -1,17 +1,40 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
+using Core.Utils;
 
 namespace UI
 {
-    public class MenuObserver : Core.Utils.MonoSingleton<UI.MenuObserver>
+    /// <summary>
+    /// Knows which screen is showing and passes menu triggers (with a value, e.g. the level
+    /// reached) on to whoever listens.
+    /// </summary>
+    public class MenuObserver : MonoSingleton<MenuObserver>
     {
-        protected override void Init() { }
-        public void SetCurrentScreen(UI.ScreenID screenId) { throw new System.NotImplementedException(); }
-        public void FireTrigger(UI.MenuObserver.Triggers trigger, int value) { throw new System.NotImplementedException(); }
         public enum Triggers
         {
             COMPLETED_CHALLENGE,
+        }
+
+        public static event Action<Triggers, int> TriggerFired;
+
+        private ScreenID m_currentScreen = ScreenID.NONE;
+
+        protected override void Init()
+        {
+        }
+
+        public ScreenID GetCurrentScreen()
+        {
+            return m_currentScreen;
+        }
+
+        public void SetCurrentScreen(ScreenID screenId)
+        {
+            m_currentScreen = screenId;
+        }
+
+        public void FireTrigger(Triggers trigger, int value)
+        {
+            TriggerFired?.Invoke(trigger, value);
         }
     }
 }

@@ -1,10 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace UI
 {
+    /// <summary>
+    /// Identifies a screen (UI.Screen's serialized m_screenID) to MenuObserver and to transitions.
+    /// </summary>
     public enum ScreenID
     {
+        NONE,
+        GAME,
+        XP_BAR,
+        XP_REWARD,
     }
 }

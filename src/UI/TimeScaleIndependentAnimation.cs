@@ -1,11 +1,31 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using UnityEngine;
 
 namespace UI
 {
-    public class TimeScaleIndependentAnimation : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Plays states on the Animator of its GameObject at normal pace whatever Time.timeScale is
+    /// (while it is above 0), e.g. a loading spinner during a slowed game.
+    /// </summary>
+    public class TimeScaleIndependentAnimation : MonoBehaviour
     {
-        public void Play(string animationName) { throw new System.NotImplementedException(); }
+        private Animator m_animator;
+
+        private void Awake()
+        {
+            m_animator = GetComponent<Animator>();
+        }
+
+        private void Update()
+        {
+            if (Time.timeScale > 0f)
+            {
+                m_animator.speed = 1f / Time.timeScale;
+            }
+        }
+
+        public void Play(string animationName)
+        {
+            m_animator.Play(animationName, 0, 0f);
+        }
     }
 }

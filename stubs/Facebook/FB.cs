@@ -1,12 +1,23 @@
-using System;
-using System.Collections;
+// Stand-in for Facebook.Unity (the Facebook SDK for Unity): records the app events it is given.
 using System.Collections.Generic;
 
 namespace Facebook.Unity
 {
     public class FB
     {
-        public static bool IsInitialized { get; }
-        public static void LogAppEvent(string logEvent, float? valueToSum = null, System.Collections.Generic.Dictionary<string, object> parameters = null) { throw new System.NotImplementedException(); }
+        /// <summary>A host setting: the SDK is never started here.</summary>
+        public static bool IsInitialized { get; set; }
+
+        /// <summary>Every LogAppEvent call, oldest first.</summary>
+        public static IReadOnlyList<AppEvent> LoggedEvents { get { return s_loggedEvents; } }
+
+        public static void LogAppEvent(string logEvent, float? valueToSum = null, System.Collections.Generic.Dictionary<string, object> parameters = null)
+        {
+            s_loggedEvents.Add(new AppEvent(logEvent, valueToSum, parameters));
+        }
+
+        public sealed record AppEvent(string logEvent, float? valueToSum, Dictionary<string, object> parameters);
+
+        private static readonly List<AppEvent> s_loggedEvents = new List<AppEvent>();
     }
 }

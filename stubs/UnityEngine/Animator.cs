@@ -1,14 +1,47 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): an animator that only keeps its state's name and time; every clip is 1 second.
 namespace UnityEngine
 {
     public class Animator : UnityEngine.Behaviour
     {
-        public float speed { get; set; }
-        public UnityEngine.AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { throw new System.NotImplementedException(); }
-        public void Play(string stateName) { throw new System.NotImplementedException(); }
-        public void Play(string stateName, int layer, float normalizedTime) { throw new System.NotImplementedException(); }
+        /// <summary>Changing the speed keeps the normalized time reached so far.</summary>
+        public float speed
+        {
+            get { return m_speed; }
+            set
+            {
+                m_normalizedTime = NormalizedTime();
+                m_since = Time.s_time;
+                m_speed = value;
+            }
+        }
+
+        public UnityEngine.AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo(m_state, CLIP_LENGTH, NormalizedTime());
+        }
+
+        public void Play(string stateName)
+        {
+            Play(stateName, 0, 0f);
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            m_state = stateName;
+            m_normalizedTime = normalizedTime;
+            m_since = Time.s_time;
+        }
+
+        private const float CLIP_LENGTH = 1f;
+
+        private string m_state;
+        private float m_speed = 1f;
+        private float m_normalizedTime;
+        private double m_since;
+
+        private float NormalizedTime()
+        {
+            return m_normalizedTime + (float)(Time.s_time - m_since) * m_speed / CLIP_LENGTH;
+        }
     }
 }

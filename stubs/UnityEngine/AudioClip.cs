@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a sound asset, blank.
 namespace UnityEngine
 {
     public class AudioClip : UnityEngine.Object

@@ -1,15 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): an audio source that plays no sound.
 namespace UnityEngine
 {
     public class AudioSource : UnityEngine.Behaviour
     {
         public UnityEngine.AudioClip clip { get; set; }
-        public float pitch { get; set; }
-        public float volume { get; set; }
-        public void Play() { throw new System.NotImplementedException(); }
-        public void Stop() { throw new System.NotImplementedException(); }
+
+        public float pitch { get; set; } = 1f;
+
+        public float volume { get; set; } = 1f;
+
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
     }
 }

@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): the download cache, always ready.
 namespace UnityEngine
 {
     public class Caching
     {
-        public static bool ready { get; }
+        public static bool ready { get { return true; } }
     }
 }

@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a UI canvas that draws nothing.
 namespace UnityEngine
 {
     public class Canvas : UnityEngine.Behaviour

@@ -1,14 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a coroutine wait that lasts while keepWaiting is true.
 namespace UnityEngine
 {
     public abstract class CustomYieldInstruction : System.Collections.IEnumerator
     {
         public abstract bool keepWaiting { get; }
-        public object Current { get; }
-        public bool MoveNext() { throw new System.NotImplementedException(); }
-        public virtual void Reset() { throw new System.NotImplementedException(); }
+
+        public object Current { get { return null; } }
+
+        public bool MoveNext()
+        {
+            return keepWaiting;
+        }
+
+        public virtual void Reset()
+        {
+        }
     }
 }

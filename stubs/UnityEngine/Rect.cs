@@ -1,12 +1,21 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a rectangle.
 namespace UnityEngine
 {
     public struct Rect
     {
-        public Rect(float x, float y, float width, float height) { throw new System.NotImplementedException(); }
-        public UnityEngine.Vector2 size { get; }
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public UnityEngine.Vector2 size { get { return new Vector2(width, height); } }
     }
 }

@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): the base of data assets.
 namespace UnityEngine
 {
     public class ScriptableObject : UnityEngine.Object

@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a sprite asset, a blank placeholder.
 namespace UnityEngine
 {
     public class Sprite : UnityEngine.Object

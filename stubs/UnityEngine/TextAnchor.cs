@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): text alignments.
 namespace UnityEngine
 {
     public enum TextAnchor
     {
+        UpperLeft = 0,
+        MiddleCenter = 4,
     }
 }

@@ -1,13 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a texture of the given size whose pixels stay blank.
 namespace UnityEngine
 {
-    public class Texture2D
+    public class Texture2D : UnityEngine.Object
     {
-        public Texture2D(int width, int height, UnityEngine.TextureFormat textureFormat, bool mipChain) { throw new System.NotImplementedException(); }
-        public void ReadPixels(UnityEngine.Rect source, int destX, int destY) { throw new System.NotImplementedException(); }
-        public void Apply() { throw new System.NotImplementedException(); }
+        public Texture2D(int width, int height, UnityEngine.TextureFormat textureFormat, bool mipChain)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        public int width { get; }
+
+        public int height { get; }
+
+        /// <summary>Nothing is drawn, so there is nothing to read.</summary>
+        public void ReadPixels(UnityEngine.Rect source, int destX, int destY)
+        {
+        }
+
+        public void Apply()
+        {
+        }
     }
 }

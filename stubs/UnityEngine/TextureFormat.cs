@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): texture pixel formats.
 namespace UnityEngine
 {
     public enum TextureFormat

@@ -1,16 +1,37 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine (the Unity engine): a 2D vector.
 namespace UnityEngine
 {
     public struct Vector2
     {
         public float x;
         public float y;
-        public Vector2(float x, float y) { throw new System.NotImplementedException(); }
-        public static UnityEngine.Vector2 one { get; }
-        public static UnityEngine.Vector2 Scale(UnityEngine.Vector2 a, UnityEngine.Vector2 b) { throw new System.NotImplementedException(); }
-        public static implicit operator UnityEngine.Vector2(UnityEngine.Vector3 v) { throw new System.NotImplementedException(); }
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static UnityEngine.Vector2 one { get { return new Vector2(1f, 1f); } }
+
+        public static UnityEngine.Vector2 Scale(UnityEngine.Vector2 a, UnityEngine.Vector2 b)
+        {
+            return new Vector2(a.x * b.x, a.y * b.y);
+        }
+
+        public static implicit operator UnityEngine.Vector2(UnityEngine.Vector3 v)
+        {
+            return new Vector2(v.x, v.y);
+        }
+
+        public static implicit operator UnityEngine.Vector3(UnityEngine.Vector2 v)
+        {
+            return new Vector3(v.x, v.y, 0f);
+        }
+
+        public override string ToString()
+        {
+            return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ")";
+        }
     }
 }

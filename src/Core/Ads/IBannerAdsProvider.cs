@@ -1,9 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace Core.Ads
 {
+    /// <summary>
+    /// The ad network's banner.
+    /// </summary>
     public interface IBannerAdsProvider
     {
         void LoadBanner();

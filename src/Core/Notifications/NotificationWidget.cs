@@ -1,11 +1,30 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using UnityEngine;
 
 namespace Core.Notifications
 {
-    public class NotificationWidget : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// A badge that shows while any of its notifications is pending.
+    /// </summary>
+    public class NotificationWidget : MonoBehaviour
     {
-        public void Configure(Core.Notifications.Notification[] notifications, bool p1) { throw new System.NotImplementedException(); }
+        [SerializeField]
+        private GameObject m_badge;
+
+        /// <summary>
+        /// Shows or hides the badge for these notifications; markSeen clears them once shown.
+        /// </summary>
+        public void Configure(Notification[] notifications, bool markSeen)
+        {
+            bool pending = false;
+            foreach (Notification notification in notifications)
+            {
+                pending |= notification.IsPending();
+                if (markSeen)
+                {
+                    notification.MarkSeen();
+                }
+            }
+            m_badge.SetActive(pending);
+        }
     }
 }

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace Core.Utils
 {
-    public class AndroidDeviceSettings : Core.Utils.DeviceSettings
+    /// <summary>
+    /// Device settings on Android; it uses the shared behaviour of DeviceSettings unchanged.
+    /// </summary>
+    public class AndroidDeviceSettings : DeviceSettings
     {
     }
 }

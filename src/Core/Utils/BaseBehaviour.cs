@@ -1,17 +1,53 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using UnityEngine;
 
 namespace Core.Utils
 {
-    public class BaseBehaviour : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Base of the framework's behaviours. The engine calls the Unity messages below; subclasses
+    /// override them and call base. OnReEnable is called on every enable after the first.
+    /// </summary>
+    public class BaseBehaviour : MonoBehaviour
     {
-        protected virtual void Awake() { throw new System.NotImplementedException(); }
-        protected virtual void Start() { throw new System.NotImplementedException(); }
-        protected virtual void Update() { throw new System.NotImplementedException(); }
-        protected virtual void OnEnable() { throw new System.NotImplementedException(); }
-        protected virtual void OnDisable() { throw new System.NotImplementedException(); }
-        protected virtual void OnDestroy() { throw new System.NotImplementedException(); }
-        protected virtual void OnReEnable() { throw new System.NotImplementedException(); }
+        private bool m_enabledBefore;
+
+        #region Unity Messages
+
+        protected virtual void Awake()
+        {
+        }
+
+        protected virtual void Start()
+        {
+        }
+
+        protected virtual void Update()
+        {
+        }
+
+        protected virtual void OnEnable()
+        {
+            if (m_enabledBefore)
+            {
+                OnReEnable();
+            }
+            m_enabledBefore = true;
+        }
+
+        protected virtual void OnDisable()
+        {
+        }
+
+        protected virtual void OnDestroy()
+        {
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Called from OnEnable when the object is enabled again after having been enabled once.
+        /// </summary>
+        protected virtual void OnReEnable()
+        {
+        }
     }
 }

@@ -1,12 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace Core.Utils
 {
+    /// <summary>
+    /// The haptic impulses the game uses; they play only while BucketHaptic's "haptic_enabled" is
+    /// on (the default).
+    /// </summary>
     public class HapticFeedbackManager
     {
-        public static Core.Utils.HapticFeedback LIGHT_IMPACT_HAPTIC;
-        public static Core.Utils.HapticFeedback MEDIUM_IMPACT_HAPTIC;
+        public static HapticFeedback LIGHT_IMPACT_HAPTIC = new HapticFeedback();
+        public static HapticFeedback MEDIUM_IMPACT_HAPTIC = new HapticFeedback();
+
+        public static bool IsEnabled()
+        {
+            return SaveDataManager.GetBool(BucketHaptic.HAPTIC_ENABLED, true);
+        }
     }
 }

@@ -1,11 +1,31 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using Core.Localisation;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Core.Utils
 {
-    public class PopupNoConnection : Core.Utils.PopupBase
+    /// <summary>
+    /// Tells the player there is no connection (the prefab's text, "PopupNoConnection.NoConnection"
+    /// in the text table); Init replaces the message with the text of another key.
+    /// </summary>
+    public class PopupNoConnection : PopupBase
     {
-        public void Init(string textKey) { throw new System.NotImplementedException(); }
+        public const string PREFAB_NAME = "Prefabs/PopUps/PopUpNoConnection";
+
+        [SerializeField]
+        private Text m_text;
+
+        public void Init(string textKey)
+        {
+            m_text.text = TextManager.Get(textKey);
+        }
+
+        /// <summary>
+        /// The popup's button.
+        /// </summary>
+        public void OnOkPressed()
+        {
+            Close();
+        }
     }
 }

@@ -1,11 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using Core.Analytics;
 
 namespace Core.Utils
 {
+    /// <summary>
+    /// Rating and feedback requests.
+    /// </summary>
     public class RatePopUp
     {
-        public static void LeaveFeedback() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// The player asked to leave feedback. On a device this opens the feedback mail; here only
+        /// the request is reported to analytics.
+        /// </summary>
+        public static void LeaveFeedback()
+        {
+            Dispatcher.SendEvent("leave_feedback");
+        }
     }
 }

@@ -1,10 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace Core.Utils
 {
-    public class RequestBaseBehaviour : Core.Utils.BaseBehaviour
+    /// <summary>
+    /// Base of the behaviours that show server-backed screens (UI.Screen); it adds nothing to
+    /// BaseBehaviour that the screens use.
+    /// </summary>
+    public class RequestBaseBehaviour : BaseBehaviour
     {
     }
 }

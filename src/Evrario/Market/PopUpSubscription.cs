@@ -1,10 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using Core.Utils;
 
 namespace Evrario.Market
 {
-    public class PopUpSubscription : Core.Utils.PopupBase
+    /// <summary>
+    /// The VIP subscription offer, opened from "Prefabs/PopUps/PopUpSubscription". Its prefab
+    /// carries the texts and buttons.
+    /// </summary>
+    public class PopUpSubscription : PopupBase
     {
     }
 }

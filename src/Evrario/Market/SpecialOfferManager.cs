@@ -1,12 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using Core.Utils;
 
 namespace Evrario.Market
 {
-    public class SpecialOfferManager : Core.Utils.MonoSingleton<Evrario.Market.SpecialOfferManager>
+    /// <summary>
+    /// Special offers at named locations of the game.
+    /// </summary>
+    public class SpecialOfferManager : MonoSingleton<SpecialOfferManager>
     {
-        protected override void Init() { }
-        public void TryShowSpecialOfferAtLocation(string location, bool p1) { throw new System.NotImplementedException(); }
+        protected override void Init()
+        {
+        }
+
+        /// <summary>
+        /// The game sets up no special offer and has no popup to show one, so no location ever has
+        /// an offer to show.
+        /// </summary>
+        public void TryShowSpecialOfferAtLocation(string location, bool showImmediately)
+        {
+        }
     }
 }

@@ -1,11 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace Evrario.Utils
 {
     public static class InventoryEvents
     {
-        public static void SendInventoryFetchedEvent(bool fromCache) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Raised with true for a cached inventory response and false for a live one.
+        /// </summary>
+        public static event Action<bool> InventoryFetched;
+        public static void SendInventoryFetchedEvent(bool fromCache)
+        {
+            InventoryFetched?.Invoke(fromCache);
+        }
     }
 }

@@ -1,11 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace Kanga.Utils
 {
     public static class KangaEvents
     {
-        public static event System.Action GameSettingsUpdated;
+        /// <summary>
+        /// Raised by the settings manager when the server's game settings arrive, alongside
+        /// EvrarioEvents.GameSettingsUpdated.
+        /// </summary>
+        public static event Action GameSettingsUpdated;
+        public static void SendGameSettingsUpdatedEvent()
+        {
+            GameSettingsUpdated?.Invoke();
+        }
     }
 }

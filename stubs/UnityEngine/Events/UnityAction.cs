@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Events (the Unity engine): the listener delegates of UnityEvent.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+
     public delegate void UnityAction<T0>(T0 arg0);
 }
