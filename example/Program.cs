@@ -30,6 +30,10 @@ public sealed class Game : IDisposable
         ServerUrl = serverUrl ?? GameServer.GameServerHost.Start();
         Evrario.Server.BaseUrl = ServerUrl;
         Host.UrlRedirects[POSTCARD_BUNDLES_URL] = ServerUrl;
+        // The art's clip lengths where the scripts time things by them: a flying offer's
+        // crossing and the trawler's run.
+        Host.ClipLengths["Cross"] = 12f;
+        Host.ClipLengths["Trawl"] = 12f;
         if (!MainScene.Load())
         {
             throw new InvalidOperationException("No game settings from " + ServerUrl);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (the Unity engine): an animator that only keeps its state's name and time; every clip is 1 second.
+// Stand-in for UnityEngine (the Unity engine): an animator that only keeps its state's name and time; a clip lasts as long as the host says (Host.ClipLengths), else 1 second.
 namespace UnityEngine
 {
     public class Animator : UnityEngine.Behaviour
@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public UnityEngine.AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo(m_state, CLIP_LENGTH, NormalizedTime());
+            return new AnimatorStateInfo(m_state, ClipLength(), NormalizedTime());
         }
 
         public void Play(string stateName)
@@ -32,7 +32,11 @@ namespace UnityEngine
             m_since = Time.s_time;
         }
 
-        private const float CLIP_LENGTH = 1f;
+        private float ClipLength()
+        {
+            float length;
+            return m_state != null && Host.ClipLengths.TryGetValue(m_state, out length) ? length : 1f;
+        }
 
         private string m_state;
         private float m_speed = 1f;
@@ -41,7 +45,7 @@ namespace UnityEngine
 
         private float NormalizedTime()
         {
-            return m_normalizedTime + (float)(Time.s_time - m_since) * m_speed / CLIP_LENGTH;
+            return m_normalizedTime + (float)(Time.s_time - m_since) * m_speed / ClipLength();
         }
     }
 }

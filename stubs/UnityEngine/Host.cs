@@ -26,6 +26,9 @@ namespace UnityEngine
         /// <summary>WWW: a URL that starts with a key is sent to the value plus the rest of the URL.</summary>
         public static Dictionary<string, string> UrlRedirects { get; } = new Dictionary<string, string>();
 
+        /// <summary>The animation clips' lengths in seconds by state name, as the host's art has them; others last 1 second.</summary>
+        public static Dictionary<string, float> ClipLengths { get; } = new Dictionary<string, float>();
+
         public static int ScreenWidth { get; set; } = 1080;
 
         public static int ScreenHeight { get; set; } = 1920;
