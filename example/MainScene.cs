@@ -13,17 +13,26 @@ public static class MainScene
     #region Loading
 
     /// <summary>
-    /// The loading step: the server client, the save manager and the settings manager come up
-    /// first, and the main scene is built once the game settings have arrived, since its scripts
-    /// read them in Start; loading ends when the upgrades have arrived too.
+    /// The loading step: the server client, the save manager, the settings manager and the product
+    /// catalogue come up first, and the main scene is built once the game settings and the
+    /// products have arrived, since its scripts read them in Start; loading ends when the upgrades
+    /// have arrived too, and then the boot postcard is offered. The cross-promotion and postcard
+    /// managers come up before the settings manager: requests go out in turn, so their data is
+    /// there when the scene starts.
     /// </summary>
     public static bool Load(float timeoutSeconds = 20f)
     {
         GameObject boot = Make("Boot");
         boot.AddComponent<Server>();
         boot.AddComponent<IdleFishingSaveManager>();
+        boot.AddComponent<CrossPromotionManager>();
+        boot.AddComponent<UI.PostcardManager>();
         boot.AddComponent<IdleFishingGameSettingsManager>();
-        for (float waited = 0f; IdleFishingGameSettingsManager.Instance.GetGameSettings().gameplaySettings == null; waited += 0.1f)
+        bool productsArrived = false;
+        Core.Events.MarketEvents.ProductsFetched += () => productsArrived = true;
+        boot.AddComponent<Evrario.Market.ProductManager>();
+        boot.AddComponent<IdleFishingSubscriptionManager>();
+        for (float waited = 0f; IdleFishingGameSettingsManager.Instance.GetGameSettings().gameplaySettings == null || !productsArrived; waited += 0.1f)
         {
             if (waited > timeoutSeconds)
             {
@@ -42,6 +51,7 @@ public static class MainScene
             }
             Host.RunFrame(0.1f);
         }
+        UI.PostcardManager.Instance.TryToShowMessage(UI.PostcardManager.Location.BOOT, ScreenManager.Instance.GetCanvas().transform);
         return true;
     }
 
@@ -57,6 +67,8 @@ public static class MainScene
         Transform prefabs = Make("Prefabs").transform;
         prefabs.gameObject.SetActive(false);
 
+        // First, so that it is the one instance when the UI's Awake asks for it.
+        Make<Core.Utils.UseStatsManager>("UseStatsManager", root.transform);
         Camera camera = Make<Camera>("Main Camera", root.transform);
         camera.gameObject.AddComponent<CameraController>();
 
@@ -109,7 +121,8 @@ public static class MainScene
         // The managers of the scene.
         UpgradeScriptable[] upgrades = Upgrades();
         Set(Make<UpgradesManager>("UpgradesManager", root.transform), "m_scriptableUpgrades", upgrades);
-        Make<Core.Utils.UseStatsManager>("UseStatsManager", root.transform);
+        Make<Core.Ads.AdsManager>("AdsManager", root.transform);
+        Make<Core.Analytics.TenjinSetup>("TenjinSetup", root.transform);
 
         // The main screen: kitty, cash, level, buttons.
         Transform hud = Make("HUD", ui).transform;
@@ -119,8 +132,9 @@ public static class MainScene
         Set(kitty, "m_kittyAmountUI", Label("KittyAmount", hud));
         Set(kitty, "m_cashUI", Label("Cash", hud));
         Set(kitty, "m_cashUIKittyAmount", Label("CashAdded", hud));
-        Set(kitty, "m_multiplierText", Label("MultiplierText", hud));
-        Set(kitty, "m_multiplierBadge", Make("MultiplierBadge", hud));
+        GameObject multiplierBadge = Make("MultiplierBadge", hud);
+        Set(kitty, "m_multiplierText", Label("MultiplierText", multiplierBadge.transform));
+        Set(kitty, "m_multiplierBadge", multiplierBadge);
         Set(kitty, "m_cashUIKittyAnimator", Animator("CashAnimator", hud));
         Set(kitty, "m_container", hud);
         Set(kitty, "m_collectButtonAnim", collect.gameObject.AddComponent<UIAnimator>());
@@ -128,11 +142,13 @@ public static class MainScene
         LevelManager level = Make<LevelManager>("LevelManager", hud);
         Set(level, "m_numberUI", Label("Level", hud));
         Set(level, "m_fill", Make<Image>("LevelFill", hud));
-        Set(level, "m_levelUpAnim", Animator("LevelUpAnimator", hud));
+        // The level-up clip plays on the level badge itself, whose event shows the new number.
+        Set(level, "m_levelUpAnim", level.gameObject.AddComponent<UIAnimator>());
+        Host.ClipEvents["LvlUpNormal"] = nameof(LevelManager.LevelAnimEvent);
 
         PiggyBankButton piggyBank = Make<PiggyBankButton>("PiggyBankButton", hud);
         Set(piggyBank, "m_text", Label("PiggyBankAmount", piggyBank.transform));
-        Button("PiggyBank", hud, piggyBank, nameof(PiggyBankButton.OnPressed));
+        Button("PiggyBank", piggyBank.transform, piggyBank, nameof(PiggyBankButton.OnPressed));
 
         GameScreen gameScreen = Make<GameScreen>("GameScreen", ui);
         Set(gameScreen, "m_uiAnimator", gameScreen.gameObject.AddComponent<UIAnimator>());
@@ -147,7 +163,9 @@ public static class MainScene
         ThemeCells(settingsPanel.transform, prefabs);
         settingsPanel.SetActive(false);
 
-        SubscriptionButton vip = Make<SubscriptionButton>("SubscriptionButton", hud);
+        // The tutorial hides the holder, while the button shows or hides itself inside it.
+        GameObject vipHolder = Make("VIPHolder", hud);
+        SubscriptionButton vip = Make<SubscriptionButton>("SubscriptionButton", vipHolder.transform);
         Button("VIP", vip.transform, vip, nameof(SubscriptionButton.OnSubscriptionsPressed));
 
         GameObject crossPromo = Make("CrossPromotionAmbient", hud);
@@ -176,6 +194,8 @@ public static class MainScene
             lists[i] = (RectTransform)Make(tabNames[i].Replace("Tab", "List"), fishingScroll.transform).transform;
             Set(tabButton, "m_content", lists[i].gameObject);
             Set(tabButton, "m_tabAnimator", tabButton.gameObject.AddComponent<UIAnimator>());
+            // The scene opens on the controller's first tab (m_tab 0): only its list shows.
+            lists[i].gameObject.SetActive(i == TabController.TAB_BOOST);
             tabButtons[i] = tabButton;
         }
         Set(tabs, "m_tabs", tabButtons);
@@ -208,7 +228,7 @@ public static class MainScene
         Set(ftue, "m_instructions", Label("TutorialInstructions", ftue.transform));
         Set(ftue, "m_topBand", Make("TopBand", ftue.transform));
         Set(ftue, "m_bottomBand", Make("BottomBand", ftue.transform));
-        Set(ftue, "m_hideObjects", new[] { piggyBank.gameObject, vip.gameObject });
+        Set(ftue, "m_hideObjects", new[] { piggyBank.gameObject, vipHolder });
         Set(ftue, "m_collectButton", collect);
         Set(ftue, "m_fishingScrollRect", fishingScroll);
         Set(ftue, "m_handOnTheSeaGroup", Make("HandOnTheSea", ftue.transform));
@@ -232,7 +252,9 @@ public static class MainScene
             Set(boost, "m_moneyFeedback", boostFeedback);
         }
 
-        Make<EllavioDebugMenu>("EllavioDebugMenu", ui);
+        EllavioDebugMenu debugMenu = Make<EllavioDebugMenu>("EllavioDebugMenu", ui);
+        Set(debugMenu, "m_panelToggle", Make<Image>("DebugPanelToggle", debugMenu.transform));
+        Set(debugMenu, "m_panelText", Label("DebugPanelText", debugMenu.transform));
 
         RegisterResources(prefabs);
         root.SetActive(true);
@@ -267,7 +289,7 @@ public static class MainScene
     private static List<BoostScriptable> Boosts()
     {
         List<BoostScriptable> boosts = new List<BoostScriptable>();
-        foreach (BoostId id in System.Enum.GetValues(typeof(BoostId)))
+        for (BoostId id = 0; id < BoostId.NUM_OF; id++)
         {
             BoostScriptable boost = Asset<BoostScriptable>(id.ToString());
             boost.boostId = id;
@@ -316,10 +338,18 @@ public static class MainScene
             Set(boat, "m_animator", boat.gameObject.AddComponent<UIAnimator>());
             data.boatsModels[crew - 1] = boat;
         }
-        foreach (string creature in new[] { "whale", "dolphin", "mermaid", "scuba", "seaLion" })
+        // A creature is its own station: it fishes into a container of its own, of its station type.
+        string[] creatures = { "whale", "dolphin", "mermaid", "scuba", "seaLion" };
+        FishingStation.TYPE[] creatureTypes = { FishingStation.TYPE.WHALE, FishingStation.TYPE.DOLPHIN, FishingStation.TYPE.MERMAID, FishingStation.TYPE.SCUBA, FishingStation.TYPE.SEALION };
+        for (int i = 0; i < creatures.Length; i++)
         {
+            string creature = creatures[i];
             GameObject model = Make(creature, prefabs);
-            Station(model);
+            model.AddComponent<UIAnimator>();
+            FishingStation station = model.AddComponent<FishingStation>();
+            Set(station, "m_type", creatureTypes[i]);
+            Set(station, "fishContainer", Make("FishContainer", model.transform).transform);
+            Set(station, "m_childFish", new Renderer[0]);
             Set(data, creature, model.AddComponent<PrestigeFisherman>());
             Set(data, creature + "Icon", new Sprite());
         }
@@ -397,6 +427,7 @@ public static class MainScene
         Set(cell, "m_costText", Label("PrestigeCost", cell.transform));
         Set(cell, "m_levelText", Label("PrestigeLevel", cell.transform));
         Set(cell, "m_icon", Make<Image>("PrestigeIcon", cell.transform));
+        cell.gameObject.AddComponent<UIAnimator>();
         return cell;
     }
 
@@ -431,9 +462,12 @@ public static class MainScene
 
     private static void ThemeCells(Transform parent, Transform prefabs)
     {
+        ThemeCellsPanel panel = parent.gameObject.AddComponent<ThemeCellsPanel>();
         foreach (string theme in new[] { "theme_default", "theme_night" })
         {
             InventoryItemCellBase cell = Make<InventoryItemCellBase>("ThemeCell_" + theme, parent);
+            panel.cells.Add(cell);
+            panel.clientIDs.Add(theme);
             Set(cell, "m_unlockedOverlay", Make("Unlocked", cell.transform));
             Set(cell, "m_equippedOverlay", Make("Equipped", cell.transform));
             Set(cell, "m_titleLockedImage", Make("Locked", cell.transform));
@@ -474,7 +508,7 @@ public static class MainScene
         Button("WhileAwayDoubleButton", away.transform, away, nameof(UI.Popups.PopupWhileAway.OnDoublePressed));
 
         Core.Utils.PopupNoConnection noConnection = Popup<Core.Utils.PopupNoConnection>(Core.Utils.PopupNoConnection.PREFAB_NAME, prefabs);
-        Set(noConnection, "m_text", Label("NoConnectionText", noConnection.transform));
+        Set(noConnection, "m_text", Label("NoConnectionText", noConnection.transform, Core.Localisation.TextManager.Get("PopupNoConnection.NoConnection")));
         Button("NoConnectionOk", noConnection.transform, noConnection, nameof(Core.Utils.PopupNoConnection.OnOkPressed));
 
         PrestigePopup prestige = Popup<PrestigePopup>(PrestigePopup.PREFAB_NAME, prefabs);
@@ -514,12 +548,18 @@ public static class MainScene
         Button("MissionsClose", missions.transform, missions, nameof(MissionsPopup.OnClosePressed));
 
         Popup<Evrario.Market.PopUpSubscription>("Prefabs/PopUps/PopUpSubscription", prefabs);
+        Core.Utils.RatePopUp rate = Popup<Core.Utils.RatePopUp>(Core.Utils.RatePopUp.PREFAB_NAME, prefabs);
+        Label("RateQuestion", rate.transform, Core.Localisation.TextManager.Get("RatePopUp.Question"));
+        Button("RateClose", rate.transform, rate, nameof(Core.Utils.RatePopUp.OnClosePressed));
         Core.Utils.CrossPromotionInterstitialPopup interstitial = Popup<Core.Utils.CrossPromotionInterstitialPopup>(Core.Utils.CrossPromotionInterstitialPopup.PREFAB_NAME, prefabs);
+        Set(interstitial.gameObject.AddComponent<CrossPromotion>(), "m_adView", Make("CrossPromotionInterstitialAd", interstitial.transform));
         Button("CrossPromotionClose", interstitial.transform, interstitial, nameof(Core.Utils.CrossPromotionInterstitialPopup.OnClosePressed));
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 3; i++)
         {
             Postcard postcard = Make<Postcard>("Postcard" + i, prefabs);
+            postcard.gameObject.AddComponent<Core.AssetDownload.DownloadedAsset>();
+            Label("PostcardText" + i, postcard.transform, "Postcard " + i);
             Button("PostcardClose" + i, postcard.transform, postcard, nameof(Postcard.OnClosePressed));
             Resources.Register("Prefabs/Postcards/Postcard" + i + "/Main", postcard.gameObject);
         }
@@ -533,4 +573,34 @@ public static class MainScene
     }
 
     #endregion
+}
+
+/// <summary>
+/// The settings panel's part of the customise screen: each theme cell gets its server item when
+/// the panel opens, and every cell is redrawn when one is equipped. The cells ask for a reward
+/// video before equipping.
+/// </summary>
+public class ThemeCellsPanel : MonoBehaviour
+{
+    public List<InventoryItemCellBase> cells = new List<InventoryItemCellBase>();
+    public List<string> clientIDs = new List<string>();
+
+    private void OnEnable()
+    {
+        Configure(null);
+        Core.Events.UIEvents.ItemEquipped += Configure;
+    }
+
+    private void OnDisable()
+    {
+        Core.Events.UIEvents.ItemEquipped -= Configure;
+    }
+
+    private void Configure(InventoryItemAccessor equipped)
+    {
+        for (int i = 0; i < cells.Count; i++)
+        {
+            cells[i].Config(Evrario.Market.InventoryItemManager.Instance.GetInventoryItemWithClientID(clientIDs[i]), true);
+        }
+    }
 }

@@ -24,6 +24,7 @@ public sealed class Game : IDisposable
     public Game(string dataFolder, string serverUrl = null)
     {
         Host.Reset();
+        ResetStatics();
         Host.PersistentDataPath = dataFolder;
         Directory.CreateDirectory(dataFolder);
         m_ownServer = serverUrl == null;
@@ -41,16 +42,39 @@ public sealed class Game : IDisposable
         Host.RunFrame();
     }
 
+    /// <summary>
+    /// A restarted app: the game's statics that outlive a scene start over (the floating money
+    /// labels' pool held the last scene's objects; the boosts' multipliers start at 1).
+    /// </summary>
+    private static void ResetStatics()
+    {
+        const System.Reflection.BindingFlags STATIC = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(MoneyEarned).GetField("s_prefabPool", STATIC).SetValue(null, null);
+        typeof(DoubleSpeed).GetField("s_speed", STATIC).SetValue(null, 1f);
+        typeof(DoubleSpeed).GetField("s_limiterOfferSpeed", STATIC).SetValue(null, 1f);
+        typeof(DoubleValue).GetField("s_value", STATIC).SetValue(null, 1UL);
+    }
+
     /// <summary>Lets seconds of game time pass, a frame at a time.</summary>
     public void Wait(float seconds)
     {
         Host.Advance(seconds);
     }
 
-    /// <summary>An active object by name, or null.</summary>
+    /// <summary>An active object by name, or null; "NAME#N" is the N-th (from 1) of the active objects so named, e.g. "BoostActivate#4".</summary>
     public GameObject Find(string name)
     {
-        return Host.AllGameObjects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+        int nth;
+        int mark = name.LastIndexOf('#');
+        if (mark < 0 || !int.TryParse(name.Substring(mark + 1), out nth))
+        {
+            nth = 1;
+        }
+        else
+        {
+            name = name.Substring(0, mark);
+        }
+        return Host.AllGameObjects.Where(go => go.name == name && go.activeInHierarchy).Skip(nth - 1).FirstOrDefault();
     }
 
     /// <summary>Presses the button of the named object, as a finger would: only if it shows and is interactable.</summary>

@@ -103,6 +103,7 @@ public class Kitty : MonoSingleton<Kitty>
         {
             m_piggyBankKitty = new BigInteger(SaveDataManager.GetString("piggy_bank_money", "0"));
         }
+        m_showDecimals = settings.gameplaySettings.abShowDecimal;
         SetKittyString(m_kitty);
         SetCashString(m_cash);
 
@@ -112,7 +113,6 @@ public class Kitty : MonoSingleton<Kitty>
         ProductsFetched();
 
         GameEvents.SendKittyInitializedEvent();
-        m_showDecimals = settings.gameplaySettings.abShowDecimal;
 
         ResetJiggleButton();
     }

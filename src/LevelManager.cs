@@ -184,6 +184,7 @@ public class LevelManager : MonoSingleton<LevelManager>
 
     public void ResetLevel()
     {
+        m_xp = 0;
         SaveDataManager.SetFloat("xp", 0);
         // Level 0 is stored so that NewLevel lands on 1.
         SaveDataManager.SetInt("player_level", 0);

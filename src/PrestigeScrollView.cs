@@ -22,6 +22,14 @@ public class PrestigeScrollView : BaseBehaviour
         GameEvents.UpgradePurchased += UpgradePurchased;
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+
+        GameEvents.UpdatedUpgrades -= UpdatedUpgrades;
+        GameEvents.UpgradePurchased -= UpgradePurchased;
+    }
+
     /// <summary>
     /// Reaching level 1 means the upgrade went from locked to owned. The existing cells are told
     /// first, because UpdatedUpgrades destroys them straight after.

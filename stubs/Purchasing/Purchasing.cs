@@ -18,6 +18,7 @@ namespace UnityEngine.Purchasing
         public string id;
         public ProductType type;
         public string localizedPriceString;
+        public string isoCurrencyCode = "USD";
         public string transactionID;
     }
 

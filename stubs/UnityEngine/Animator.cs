@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (the Unity engine): an animator that only keeps its state's name and time; a clip lasts as long as the host says (Host.ClipLengths), else 1 second.
+// Stand-in for UnityEngine (the Unity engine): an animator that only keeps its state's name and time; a clip lasts as long as the host says (Host.ClipLengths), else 1 second, and calls its event (Host.ClipEvents) as it starts.
 namespace UnityEngine
 {
     public class Animator : UnityEngine.Behaviour
@@ -30,6 +30,11 @@ namespace UnityEngine
             m_state = stateName;
             m_normalizedTime = normalizedTime;
             m_since = Time.s_time;
+            string function;
+            if (Host.ClipEvents.TryGetValue(stateName, out function))
+            {
+                gameObject.SendMessage(function);
+            }
         }
 
         private float ClipLength()

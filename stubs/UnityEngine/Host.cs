@@ -29,6 +29,9 @@ namespace UnityEngine
         /// <summary>The animation clips' lengths in seconds by state name, as the host's art has them; others last 1 second.</summary>
         public static Dictionary<string, float> ClipLengths { get; } = new Dictionary<string, float>();
 
+        /// <summary>The animation events of the art's clips by state name: the method the clip calls on its animator's object when it plays.</summary>
+        public static Dictionary<string, string> ClipEvents { get; } = new Dictionary<string, string>();
+
         public static int ScreenWidth { get; set; } = 1080;
 
         public static int ScreenHeight { get; set; } = 1920;

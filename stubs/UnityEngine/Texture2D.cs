@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (the Unity engine): a texture of the given size whose pixels stay blank.
+// Stand-in for UnityEngine (the Unity engine): a texture of the given size whose pixels stay blank; it keeps the screen rectangle read into it.
 namespace UnityEngine
 {
     public class Texture2D : UnityEngine.Object
@@ -13,9 +13,12 @@ namespace UnityEngine
 
         public int height { get; }
 
-        /// <summary>Nothing is drawn, so there is nothing to read.</summary>
+        /// <summary>The screen rectangle last read; nothing is drawn, so the pixels stay blank.</summary>
+        public UnityEngine.Rect readRect { get; private set; }
+
         public void ReadPixels(UnityEngine.Rect source, int destX, int destY)
         {
+            readRect = source;
         }
 
         public void Apply()

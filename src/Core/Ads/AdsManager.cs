@@ -36,12 +36,19 @@ namespace Core.Ads
             m_provider = new AdNetworkProvider();
             m_provider.InterstitialClosed += HandleInterstitialClosed;
             m_provider.RewardedVideoFinished += HandleRewardedVideoFinished;
+            MarketEvents.ProductsFetched += HandleProductsFetched;
         }
 
         protected override void Start()
         {
             base.Start();
             EnableBannerAds(true);
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            MarketEvents.ProductsFetched -= HandleProductsFetched;
         }
 
         #region Public Methods
@@ -136,6 +143,17 @@ namespace Core.Ads
         private bool IsOnline()
         {
             return Application.internetReachability != NetworkReachability.NotReachable;
+        }
+
+        /// <summary>
+        /// The no-ads product may just have been bought or restored: the banner goes at once.
+        /// </summary>
+        private void HandleProductsFetched()
+        {
+            if (!GetAdsEnabled())
+            {
+                m_provider.DestroyBanner();
+            }
         }
 
         private void HandleInterstitialClosed(string location)

@@ -5,8 +5,10 @@ using UnityEngine;
 namespace Core.Utils
 {
     /// <summary>
-    /// Full-screen cross-promotion shown at boot when the server's settings for LOCATION allow it.
-    /// Opening and closing it raise the cross-promotion ad events, so timers pause meanwhile.
+    /// Full-screen cross-promotion shown at boot when the server's settings for LOCATION allow it;
+    /// it plays the location's next ad on its CrossPromotion, which counts the show for the
+    /// location's limits. Opening and closing it raise the cross-promotion ad events, so timers
+    /// pause meanwhile.
     /// </summary>
     public class CrossPromotionInterstitialPopup : PopupBase
     {
@@ -22,7 +24,9 @@ namespace Core.Utils
             CrossPromotionLocation settings = MonoSingleton<CrossPromotionManager>.Instance.GetLocationSettings(LOCATION);
             if (settings != null && settings.CanShow() && settings.CanShow_BootsBetween() && settings.CanShow_TimeBefore())
             {
-                ShowPopup<CrossPromotionInterstitialPopup>(PREFAB_NAME);
+                CrossPromotion promotion = ShowPopup<CrossPromotionInterstitialPopup>(PREFAB_NAME).GetComponent<CrossPromotion>();
+                promotion.Initialize(LOCATION, null);
+                promotion.PlayAd(null, null, true);
                 AdEvents.SendCrossPromotionAdStartedShow();
             }
         }

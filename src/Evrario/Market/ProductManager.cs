@@ -41,6 +41,20 @@ namespace Evrario.Market
             };
 
             MonoSingleton<Server>.Instance.QueueRequest(request, string.Empty, HandleProductsFailed, HandleProductsReceived, HandleProductsReceived);
+
+            // Ownership comes with the player's inventory, so its arrival is sent on as a products fetch.
+            InventoryEvents.InventoryFetched += HandleInventoryFetched;
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            InventoryEvents.InventoryFetched -= HandleInventoryFetched;
+        }
+
+        void HandleInventoryFetched(bool fromCache)
+        {
+            MarketEvents.SendProductsFetchedEvent();
         }
 
         void HandleProductsReceived(ResponseObjectHandler responseObjectHandler)
@@ -124,7 +138,8 @@ namespace Evrario.Market
         }
 
         /// <summary>
-        /// The callback gets SUCCESS only when the store granted the purchase.
+        /// The callback gets SUCCESS only when the store granted the purchase; a granted purchase is
+        /// recorded with the attribution service.
         /// </summary>
         public void BuyProduct(LanneVik.Product product, Action<LanneVik.Product, PurchaseResult> callback)
         {
@@ -138,6 +153,7 @@ namespace Evrario.Market
                 storeProduct =>
                 {
                     GrantProduct(product);
+                    MonoSingleton<Core.Analytics.TenjinSetup>.Instance.ProductPurchased(product.price, storeProduct.isoCurrencyCode, product.code);
                     MarketEvents.SendProductsFetchedEvent();
                     callback?.Invoke(product, PurchaseResult.SUCCESS);
                 },
