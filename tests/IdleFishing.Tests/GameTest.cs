@@ -16,6 +16,12 @@ public abstract class GameTest : IDisposable
     protected readonly string m_server = GameServer.GameServerHost.Start();
     protected Game m_game;
 
+    protected GameTest()
+    {
+        // A new device: the store holds no purchases of an earlier test.
+        UnityEngine.Purchasing.AppStore.Reset();
+    }
+
     protected Game Start(bool tutorialDone = false)
     {
         m_game?.Dispose();

@@ -14,12 +14,6 @@ using Xunit;
 /// </summary>
 public class ShopTests : GameTest
 {
-    public ShopTests()
-    {
-        // The store remembers purchases for the whole process; each test starts with none.
-        AppStore.Reset();
-    }
-
     /// <summary>Presses while the store grants purchases.</summary>
     private static void Paid(Action press)
     {
