@@ -24,7 +24,6 @@ public sealed class Game : IDisposable
     public Game(string dataFolder, string serverUrl = null)
     {
         Host.Reset();
-        ResetStatics();
         Host.PersistentDataPath = dataFolder;
         Directory.CreateDirectory(dataFolder);
         m_ownServer = serverUrl == null;
@@ -40,19 +39,6 @@ public sealed class Game : IDisposable
             throw new InvalidOperationException("No game settings from " + ServerUrl);
         }
         Host.RunFrame();
-    }
-
-    /// <summary>
-    /// A restarted app: the game's statics that outlive a scene start over (the floating money
-    /// labels' pool held the last scene's objects; the boosts' multipliers start at 1).
-    /// </summary>
-    private static void ResetStatics()
-    {
-        const System.Reflection.BindingFlags STATIC = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
-        typeof(MoneyEarned).GetField("s_prefabPool", STATIC).SetValue(null, null);
-        typeof(DoubleSpeed).GetField("s_speed", STATIC).SetValue(null, 1f);
-        typeof(DoubleSpeed).GetField("s_limiterOfferSpeed", STATIC).SetValue(null, 1f);
-        typeof(DoubleValue).GetField("s_value", STATIC).SetValue(null, 1UL);
     }
 
     /// <summary>Lets seconds of game time pass, a frame at a time.</summary>

@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
     protected Game Start(bool tutorialDone = false)
     {
         m_game?.Dispose();
+        ResetStatics();
         Host.Seed(1);
         m_game = new Game(m_folder, m_server);
         if (tutorialDone && !FTUE.IsFinished())
@@ -34,6 +35,19 @@ public abstract class GameTest : IDisposable
         }
         Assert.Empty(Host.Exceptions);
         return m_game;
+    }
+
+    /// <summary>
+    /// A restarted app in the same test process: the game's statics that outlive a scene start over (the floating money
+    /// labels' pool held the last scene's objects; the boosts' multipliers start at 1).
+    /// </summary>
+    private static void ResetStatics()
+    {
+        const System.Reflection.BindingFlags STATIC = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(MoneyEarned).GetField("s_prefabPool", STATIC).SetValue(null, null);
+        typeof(DoubleSpeed).GetField("s_speed", STATIC).SetValue(null, 1f);
+        typeof(DoubleSpeed).GetField("s_limiterOfferSpeed", STATIC).SetValue(null, 1f);
+        typeof(DoubleValue).GetField("s_value", STATIC).SetValue(null, 1UL);
     }
 
     protected Game Restart()
