@@ -32,7 +32,7 @@ public static class MainScene
         Core.Events.MarketEvents.ProductsFetched += () => productsArrived = true;
         boot.AddComponent<Evrario.Market.ProductManager>();
         boot.AddComponent<IdleFishingSubscriptionManager>();
-        for (float waited = 0f; IdleFishingGameSettingsManager.Instance.GetGameSettings().gameplaySettings == null || !productsArrived; waited += 0.1f)
+        for (float waited = 0f; IdleFishingGameSettingsManager.Instance.GetGameSettings().gameplaySettings == null || (!productsArrived && Application.internetReachability != NetworkReachability.NotReachable); waited += 0.1f)
         {
             if (waited > timeoutSeconds)
             {
