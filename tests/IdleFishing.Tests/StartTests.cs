@@ -1,4 +1,4 @@
-using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class StartTests : GameTest
@@ -11,5 +11,23 @@ public class StartTests : GameTest
         Assert.Equal("$0", game.Text("Cash"));
         Assert.Equal("Tap the sea to catch a fish!", game.Text("TutorialInstructions"));
         Assert.Contains("UpgradeName: Fishing Rod", game.Texts());
+    }
+
+    [Fact]
+    public void StartsOfflineFromWhatTheFirstStartCached()
+    {
+        Start(tutorialDone: true);
+        Host.InternetReachability = NetworkReachability.NotReachable;
+        try
+        {
+            Game game = Restart();
+            Assert.Equal("$0", game.Text("Cash"));
+            game.Press("UpgradesTabButton");
+            Assert.Contains("UpgradeName: Fishing Rod", game.Texts());
+        }
+        finally
+        {
+            Host.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        }
     }
 }
