@@ -10,56 +10,9 @@ using static SceneBuilder;
 
 public static class MainScene
 {
-    #region Loading
-
-    /// <summary>
-    /// The loading step: the server client, the save manager, the settings manager and the product
-    /// catalogue come up first, and the main scene is built once the game settings and the
-    /// products have arrived, since its scripts read them in Start; loading ends when the upgrades
-    /// have arrived too, and then the boot postcard is offered. The cross-promotion and postcard
-    /// managers come up before the settings manager: requests go out in turn, so their data is
-    /// there when the scene starts.
-    /// </summary>
-    public static bool Load(float timeoutSeconds = 20f)
-    {
-        GameObject boot = Make("Boot");
-        boot.AddComponent<Server>();
-        boot.AddComponent<IdleFishingSaveManager>();
-        boot.AddComponent<CrossPromotionManager>();
-        boot.AddComponent<UI.PostcardManager>();
-        boot.AddComponent<IdleFishingGameSettingsManager>();
-        bool productsArrived = false;
-        Core.Events.MarketEvents.ProductsFetched += () => productsArrived = true;
-        boot.AddComponent<Evrario.Market.ProductManager>();
-        boot.AddComponent<IdleFishingSubscriptionManager>();
-        for (float waited = 0f; IdleFishingGameSettingsManager.Instance.GetGameSettings().gameplaySettings == null || (!productsArrived && Application.internetReachability != NetworkReachability.NotReachable); waited += 0.1f)
-        {
-            if (waited > timeoutSeconds)
-            {
-                return false;
-            }
-            Host.RunFrame(0.1f);
-        }
-        bool upgradesArrived = false;
-        GameEvents.UpdatedUpgrades += () => upgradesArrived = true;
-        Build();
-        for (float waited = 0f; !upgradesArrived; waited += 0.1f)
-        {
-            if (waited > timeoutSeconds)
-            {
-                return false;
-            }
-            Host.RunFrame(0.1f);
-        }
-        UI.PostcardManager.Instance.TryToShowMessage(UI.PostcardManager.Location.BOOT, ScreenManager.Instance.GetCanvas().transform);
-        return true;
-    }
-
-    #endregion
-
     #region Scene
 
-    /// <summary>Builds the main scene under an inactive root, sets its fields, then starts it.</summary>
+    /// <summary>The main scene, which the game's loading step loads by name: built under an inactive root, its fields set, then started.</summary>
     public static void Build()
     {
         GameObject root = Make("MainScene");
@@ -171,7 +124,7 @@ public static class MainScene
         GameObject crossPromo = Make("CrossPromotionAmbient", hud);
         Set(crossPromo.AddComponent<CrossPromotion>(), "m_adView", Make("CrossPromotionAd", crossPromo.transform));
         CrossPromotionAmbient ambient = crossPromo.AddComponent<CrossPromotionAmbient>();
-        ambient.Init("StartScreen", "home_screen");
+        Set(gameScreen, "m_crossPromotionAmbient", ambient);
         Button("CrossPromotionAdButton", crossPromo.transform, ambient, nameof(CrossPromotionAmbient.PressedButton));
 
         XPBarScreen xpScreen = Make<XPBarScreen>("XPBarScreen", ui);

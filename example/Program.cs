@@ -1,5 +1,5 @@
 // The start: does the host's part and no more. It starts the game's server stand-in (unless a
-// server URL is given), keeps saved data in a folder, builds the main scene, runs frames and reads
+// server URL is given), keeps saved data in a folder, builds the boot scene, registers the main one, runs frames and reads
 // typed commands that stand for the user.
 using System;
 using System.Collections.Generic;
@@ -34,9 +34,16 @@ public sealed class Game : IDisposable
         // crossing and the trawler's run.
         Host.ClipLengths["Cross"] = 12f;
         Host.ClipLengths["Trawl"] = 12f;
-        if (!MainScene.Load())
+        // The boot scene holds the game's loading step, which loads the main scene.
+        Host.Scenes[Loading.MAIN_SCENE] = MainScene.Build;
+        Loading loading = SceneBuilder.Make<Loading>("Boot");
+        for (float waited = 0f; loading != null; waited += 0.1f)
         {
-            throw new InvalidOperationException("No game settings from " + ServerUrl);
+            if (waited > 30f)
+            {
+                throw new InvalidOperationException("Loading did not end; no game settings from " + ServerUrl + "?");
+            }
+            Host.RunFrame(0.1f);
         }
         Host.RunFrame();
     }

@@ -13,11 +13,15 @@ public class GameScreen : UI.Screen
     [UnityEngine.SerializeField]
     private UnityEngine.GameObject m_settings;
 
+    [UnityEngine.SerializeField]
+    private CrossPromotionAmbient m_crossPromotionAmbient;
+
     private bool m_started;
 
     protected override void Awake()
     {
         base.Awake();
+        m_crossPromotionAmbient.Init(CROSS_PROMO_LOCATION, "home_screen");
     }
 
     protected override void Start()

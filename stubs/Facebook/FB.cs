@@ -5,8 +5,13 @@ namespace Facebook.Unity
 {
     public class FB
     {
-        /// <summary>A host setting: the SDK is never started here.</summary>
-        public static bool IsInitialized { get; set; }
+        /// <summary>True once Init has run: the SDK is ready at once here.</summary>
+        public static bool IsInitialized { get; private set; }
+
+        public static void Init()
+        {
+            IsInitialized = true;
+        }
 
         /// <summary>Every LogAppEvent call, oldest first.</summary>
         public static IReadOnlyList<AppEvent> LoggedEvents { get { return s_loggedEvents; } }

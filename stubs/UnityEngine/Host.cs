@@ -32,6 +32,9 @@ namespace UnityEngine
         /// <summary>The animation events of the art's clips by state name: the method the clip calls on its animator's object when it plays.</summary>
         public static Dictionary<string, string> ClipEvents { get; } = new Dictionary<string, string>();
 
+        /// <summary>The scenes that SceneManager.LoadScene can load: each name's builder, as the host's scene files would hold them.</summary>
+        public static Dictionary<string, Action> Scenes { get; } = new Dictionary<string, Action>();
+
         public static int ScreenWidth { get; set; } = 1080;
 
         public static int ScreenHeight { get; set; } = 1920;

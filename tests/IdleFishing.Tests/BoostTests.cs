@@ -12,14 +12,8 @@ public class BoostTests : GameTest, IDisposable
 {
     private readonly int m_eventsBefore = FB.LoggedEvents.Count;
 
-    public BoostTests()
-    {
-        FB.IsInitialized = true;
-    }
-
     void IDisposable.Dispose()
     {
-        FB.IsInitialized = false;
         Host.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Dispose();
     }

@@ -62,25 +62,17 @@ public class CatchingTests : GameTest
     public void CollectingTheKittyOffersAPopupMovesItToCashAndSurvivesARestart()
     {
         Game game = Start(tutorialDone: true);
-        FB.IsInitialized = true;
-        try
-        {
-            Kitty.Instance.AddToKitty(1000);
-            Host.Advance(61f, 0.5f);
-            Assert.True(game.Press("CollectButton"));
-            Assert.Equal("$3.00<size=10.5>K</size>", game.Text("MoneyEarnedPopupTriple"));
-            Assert.True(game.Press("MoneyEarnedTriple"));
-            game.Wait(2f);
-            Assert.Equal("$0", game.Text("KittyAmount"));
-            Assert.Equal("$3.00<size=10.5>K</size>", game.Text("Cash"));
-            FB.AppEvent sent = FB.LoggedEvents.Last(e => e.logEvent == "collect_kitty");
-            Assert.Equal("1000", sent.parameters["bigint_amount"]);
-            Assert.Equal(1, sent.parameters["offer_taken"]);
-        }
-        finally
-        {
-            FB.IsInitialized = false;
-        }
+        Kitty.Instance.AddToKitty(1000);
+        Host.Advance(61f, 0.5f);
+        Assert.True(game.Press("CollectButton"));
+        Assert.Equal("$3.00<size=10.5>K</size>", game.Text("MoneyEarnedPopupTriple"));
+        Assert.True(game.Press("MoneyEarnedTriple"));
+        game.Wait(2f);
+        Assert.Equal("$0", game.Text("KittyAmount"));
+        Assert.Equal("$3.00<size=10.5>K</size>", game.Text("Cash"));
+        FB.AppEvent sent = FB.LoggedEvents.Last(e => e.logEvent == "collect_kitty");
+        Assert.Equal("1000", sent.parameters["bigint_amount"]);
+        Assert.Equal(1, sent.parameters["offer_taken"]);
 
         // The button stays locked for collectButtonTimeout (2 s) after a collect.
         Kitty.Instance.AddToKitty(10);

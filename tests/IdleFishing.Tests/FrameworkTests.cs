@@ -165,21 +165,10 @@ public class FrameworkTests : GameTest
     public void AnalyticsEventsReachFacebookAndTenjin()
     {
         Game game = Start(tutorialDone: true);
-        FB.IsInitialized = false;
         int logged = FB.LoggedEvents.Count;
-        try
-        {
-            Assert.True(game.Press("Settings"));
-            Assert.True(game.Press("Feedback"));
-            Assert.Equal(logged, FB.LoggedEvents.Count);
-            FB.IsInitialized = true;
-            game.Press("Feedback");
-            EveryplayManager.Instance.SendUploadAnalyticEvent("share", 7);
-        }
-        finally
-        {
-            FB.IsInitialized = false;
-        }
+        Assert.True(game.Press("Settings"));
+        Assert.True(game.Press("Feedback"));
+        EveryplayManager.Instance.SendUploadAnalyticEvent("share", 7);
         Assert.Equal(new[] { "leave_feedback", "replay_moment_shared method=share video_id=7" },
             FB.LoggedEvents.Skip(logged).Select(e => e.logEvent + string.Concat((e.parameters ?? new System.Collections.Generic.Dictionary<string, object>()).OrderBy(p => p.Key).Select(p => " " + p.Key + "=" + p.Value))));
 

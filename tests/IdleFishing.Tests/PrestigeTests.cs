@@ -12,62 +12,54 @@ public class PrestigeTests : GameTest
     [Fact]
     public void TheWhaleUnlocksAtFiveFishermenAndItsPrestigeResetsTheRun()
     {
-        FB.IsInitialized = true;
-        try
-        {
-            Game game = Start(true);
-            Kitty.Instance.AddToCash(1000000);
-            BuyFishermen(4);
-            Assert.True(game.Press("PrestigeTabButton"));
-            Assert.Equal("Whale", game.Text("PrestigeButtonText"));
-            Assert.Equal("Needs 5 fishermen", game.Text("PrestigeCost"));
-            Assert.Equal("Locked", game.Text("PrestigeLevel"));
-            Assert.False(game.Press("PrestigeButton"));
+        Game game = Start(true);
+        Kitty.Instance.AddToCash(1000000);
+        BuyFishermen(4);
+        Assert.True(game.Press("PrestigeTabButton"));
+        Assert.Equal("Whale", game.Text("PrestigeButtonText"));
+        Assert.Equal("Needs 5 fishermen", game.Text("PrestigeCost"));
+        Assert.Equal("Locked", game.Text("PrestigeLevel"));
+        Assert.False(game.Press("PrestigeButton"));
 
-            game.Press("UpgradesTabButton");
-            // Sent when the count reaches the need, not again above it.
-            BuyFishermen(6);
-            Assert.Single(Events("prestige_unlocked"));
-            Assert.True(game.Press("PrestigeTabButton"));
-            Assert.Equal("Unlock", game.Text("PrestigeLevel"));
-            Assert.True(game.Find("PrestigeCell(Clone)").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("PrestigeWiggle"));
+        game.Press("UpgradesTabButton");
+        // Sent when the count reaches the need, not again above it.
+        BuyFishermen(6);
+        Assert.Single(Events("prestige_unlocked"));
+        Assert.True(game.Press("PrestigeTabButton"));
+        Assert.Equal("Unlock", game.Text("PrestigeLevel"));
+        Assert.True(game.Find("PrestigeCell(Clone)").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("PrestigeWiggle"));
 
-            // No closes the popup and changes nothing.
-            Assert.True(game.Press("PrestigeButton"));
-            Assert.True(game.Press("PrestigeNo"));
-            game.Wait(1f);
-            Assert.Null(game.Find("PrestigePopup(Clone)"));
-            Assert.Equal("Unlock", game.Text("PrestigeLevel"));
-            Assert.Equal(6, Boats().Sum(b => b.GetComponentsInChildren<Fisherman>().Length));
+        // No closes the popup and changes nothing.
+        Assert.True(game.Press("PrestigeButton"));
+        Assert.True(game.Press("PrestigeNo"));
+        game.Wait(1f);
+        Assert.Null(game.Find("PrestigePopup(Clone)"));
+        Assert.Equal("Unlock", game.Text("PrestigeLevel"));
+        Assert.Equal(6, Boats().Sum(b => b.GetComponentsInChildren<Fisherman>().Length));
 
-            Assert.True(game.Press("PrestigeButton"));
-            Assert.True(game.Press("PrestigeYes"));
-            game.Wait(1f);
-            Assert.Null(game.Find("PrestigePopup(Clone)"));
-            Assert.Equal(new object[] { 0, 1 }, Events("prestige_popup").Select(e => e.parameters["accepted_int"]));
-            Assert.Equal("Level 2", game.Text("PrestigeLevel"));
-            Assert.Equal("$0", game.Text("KittyAmount"));
-            // The player level goes back to 1, whose level-up reward is the only cash left.
-            Assert.Equal("$100", game.Text("Cash"));
-            Assert.Empty(Boats());
-            Assert.Equal("whaleParent", game.Find("whale(Clone)").transform.parent.name);
-            game.Press("UpgradesTabButton");
-            Assert.Contains("UpgradeCost: $50", game.Texts());
+        Assert.True(game.Press("PrestigeButton"));
+        Assert.True(game.Press("PrestigeYes"));
+        game.Wait(1f);
+        Assert.Null(game.Find("PrestigePopup(Clone)"));
+        Assert.Equal(new object[] { 0, 1 }, Events("prestige_popup").Select(e => e.parameters["accepted_int"]));
+        Assert.Equal("Level 2", game.Text("PrestigeLevel"));
+        Assert.Equal("$0", game.Text("KittyAmount"));
+        // The player level goes back to 1, whose level-up reward is the only cash left.
+        Assert.Equal("$100", game.Text("Cash"));
+        Assert.Empty(Boats());
+        Assert.Equal("whaleParent", game.Find("whale(Clone)").transform.parent.name);
+        game.Press("UpgradesTabButton");
+        Assert.Contains("UpgradeCost: $50", game.Texts());
 
-            // The whale fishes into the kitty.
-            game.Wait(5f);
-            Assert.NotEqual("$0", game.Text("KittyAmount"));
+        // The whale fishes into the kitty.
+        game.Wait(5f);
+        Assert.NotEqual("$0", game.Text("KittyAmount"));
 
-            game = Restart();
-            Assert.NotNull(game.Find("whale(Clone)"));
-            Assert.Empty(Boats());
-            Assert.Equal(1, SaveDataManager.GetInt("upgrade_level_", "PRESTIGE0", 0));
-            Assert.Equal(0, SaveDataManager.GetInt("upgrade_level_", "FISHERMAN0", 0));
-        }
-        finally
-        {
-            FB.IsInitialized = false;
-        }
+        game = Restart();
+        Assert.NotNull(game.Find("whale(Clone)"));
+        Assert.Empty(Boats());
+        Assert.Equal(1, SaveDataManager.GetInt("upgrade_level_", "PRESTIGE0", 0));
+        Assert.Equal(0, SaveDataManager.GetInt("upgrade_level_", "FISHERMAN0", 0));
     }
 
     [Fact]

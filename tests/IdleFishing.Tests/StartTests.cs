@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,13 @@ public class StartTests : GameTest
         Assert.Equal("$0", game.Text("Cash"));
         Assert.Equal("Tap the sea to catch a fish!", game.Text("TutorialInstructions"));
         Assert.Contains("UpgradeName: Fishing Rod", game.Texts());
+        // Loading ended with the boot postcard; the home screen's ambient ad plays; Facebook is started.
+        Assert.Equal("Postcard 0", game.Text("PostcardText0"));
+        Assert.NotNull(game.Find("CrossPromotionAd"));
+        Assert.True(game.Press("PostcardClose0"));
+        Assert.True(game.Press("Settings"));
+        Assert.True(game.Press("Feedback"));
+        Assert.Equal("leave_feedback", Facebook.Unity.FB.LoggedEvents.Last().logEvent);
     }
 
     [Fact]

@@ -28,7 +28,6 @@ public class ThemeTests : GameTest
     [Fact]
     public void EquippingAnOwnedThemeAfterAVideoSavesItAndSwapsTheScenery()
     {
-        FB.IsInitialized = true;
         Game game = Start();
         game.Wait(1f);
         Assert.NotNull(game.Find("Scenery_theme_default(Clone)"));
@@ -47,7 +46,6 @@ public class ThemeTests : GameTest
         Assert.Equal("theme_night", LastEvent("item_equipped").parameters["product_id"]);
         Assert.NotNull(game.Find("Scenery_theme_night(Clone)"));
         Assert.Null(game.Find("Scenery_theme_default(Clone)"));
-        FB.IsInitialized = false;
     }
 
     [Fact]
@@ -116,7 +114,6 @@ public class ThemeTests : GameTest
     [Fact]
     public void TheAmbientAdShowsWhenOnlineAndPressingItIsReported()
     {
-        FB.IsInitialized = true;
         Game game = Start();
         Assert.NotNull(game.Find("CrossPromotionAd"));
         Assert.True(game.Press("CrossPromotionAdButton"));
@@ -134,7 +131,6 @@ public class ThemeTests : GameTest
         ambient.SetActive(true);
         game.Press("CrossPromotionAdButton");
         Assert.Equal("deep_sea_puzzle", LastEvent("ambient_video_clicked").parameters["name"]);
-        FB.IsInitialized = false;
     }
 
     [Fact]

@@ -152,7 +152,6 @@ public class UpgradeTests : GameTest
     [Fact]
     public void LevelsUpAfterEnoughUpgrades()
     {
-        Facebook.Unity.FB.IsInitialized = true;
         int events = Facebook.Unity.FB.LoggedEvents.Count;
         Game game = StartWithCash(100000);
         // Five unlocks give 100 XP, the level's whole span; the sixth buy passes it.
@@ -223,7 +222,6 @@ public class UpgradeTests : GameTest
     [Fact]
     public void TheTutorialRunsOnceOnANewSave()
     {
-        Facebook.Unity.FB.IsInitialized = true;
         int events = Facebook.Unity.FB.LoggedEvents.Count;
         Game game = Start();
         // Tabs are locked until the tutorial ends.

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.SceneManagement (the Unity engine): loads a scene by building it through the builder the host registered for its name.
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        /// <summary>Builds the named scene's objects; they start on the next frame.</summary>
+        public static void LoadScene(string sceneName)
+        {
+            Host.Scenes[sceneName]();
+        }
+    }
+}
