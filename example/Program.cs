@@ -13,13 +13,16 @@ public sealed class Game : IDisposable
     /// <summary>PostcardManager's fixed outside address, pointed at the server stand-in.</summary>
     private const string POSTCARD_BUNDLES_URL = "https://s3-eu-west-1.amazonaws.com/ellavio-dev/";
 
+    /// <summary>Where the server stand-in keeps what it was told, in the data folder.</summary>
+    private const string SERVER_STATE_FILE = "server-state.json";
+
     private readonly bool m_ownServer;
 
     public string ServerUrl { get; }
 
     /// <summary>
     /// Starts the game: saved data lives in dataFolder, the server is serverUrl or, when null, the
-    /// stand-in on a free loopback port.
+    /// stand-in on a free loopback port, which keeps what it was told in the data folder.
     /// </summary>
     public Game(string dataFolder, string serverUrl = null)
     {
@@ -27,7 +30,7 @@ public sealed class Game : IDisposable
         Host.PersistentDataPath = dataFolder;
         Directory.CreateDirectory(dataFolder);
         m_ownServer = serverUrl == null;
-        ServerUrl = serverUrl ?? GameServer.GameServerHost.Start();
+        ServerUrl = serverUrl ?? GameServer.GameServerHost.Start(stateFile: Path.Combine(dataFolder, SERVER_STATE_FILE));
         Evrario.Server.BaseUrl = ServerUrl;
         Host.UrlRedirects[POSTCARD_BUNDLES_URL] = ServerUrl;
         // The art's clip lengths where the scripts time things by them: a flying offer's
@@ -116,9 +119,10 @@ public sealed class Game : IDisposable
         return Find(name)?.GetComponent<Text>()?.text;
     }
 
+    /// <summary>The app goes to the background (the frame that pauses it ends) and is closed.</summary>
     public void Dispose()
     {
-        Host.SendApplicationPause(true);
+        Background(true);
         Host.Reset();
         if (m_ownServer)
         {

@@ -9,7 +9,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The boot scene's loading step. The server client, the save manager, the settings manager and
 /// the product catalogue come up first; the main scene is loaded once the game settings and (when
-/// online) the products have arrived, since its scripts read them in Start. Loading ends when the
+/// online) the products have arrived and the cloud save has been fetched and merged into the saved
+/// data, since its scripts read them in Start. Loading ends when the
 /// upgrades have arrived too: then the boot postcard is offered and this component goes.
 /// </summary>
 public class Loading : BaseBehaviour
@@ -53,6 +54,19 @@ public class Loading : BaseBehaviour
     {
         while (IdleFishingGameSettingsManager.Instance.GetGameSettings().gameplaySettings == null
             || (!m_productsArrived && Application.internetReachability != NetworkReachability.NotReachable))
+        {
+            yield return null;
+        }
+        bool storageFetched = false;
+        EvrarioServer.GameStorageServer.GetGameStorage(storage =>
+        {
+            if (storage != null && storage.data != null)
+            {
+                SaveDataManager.HandleServerData(storage.data);
+            }
+            storageFetched = true;
+        });
+        while (!storageFetched)
         {
             yield return null;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: answers the client's endpoints on 127.0.0.1 from data/*.json and keeps what the client writes in memory.
+// Stand-in for the game's server: answers the client's endpoints on 127.0.0.1 from data/*.json and keeps what the client writes in a state file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,8 +16,9 @@ namespace GameServer
     /// body (PUT as POST with X-HTTP-Method-Override); both hold {"args", "auth": {"player_id"},
     /// "unauth_payload"}. Answers: {"hits": {id: doc}, "order": [ids], "helpers": {Type: doc}}, or
     /// a status with {"error": {"code", "message"}}.
-    /// Endpoints: users (create, get, update, facebook-authenticate); bank and inventory (the
-    /// caller's own document, made from the first document of bank.json / inventory.json);
+    /// Endpoints: users (create, get, update, facebook-authenticate); bank, inventory and storage
+    /// (the caller's own document, made from the first document of ENDPOINT.json; a write merges
+    /// into it);
     /// mutations (POST: adds "bank" and "inventory" deltas); bundles/NAME (the bytes of
     /// data/bundles/NAME); any other endpoint: GET answers data/ENDPOINT.json plus the documents
     /// written to it, POST adds a document (args), PUT ENDPOINT/ID updates one.
@@ -28,6 +29,8 @@ namespace GameServer
         private static HttpListener s_listener;
         private static string s_dataFolder;
         private static Dictionary<string, List<JsonObject>> s_collections;
+        private static HashSet<string> s_written;
+        private static string s_stateFile;
 
         /// <summary>
         /// data/ beside the program, where the build copies it.
@@ -40,10 +43,11 @@ namespace GameServer
         #region Start and Stop
 
         /// <summary>
-        /// Starts a fresh server (nothing written yet) on 127.0.0.1; port 0 picks a free port.
-        /// Returns the base URL, "http://127.0.0.1:PORT/".
+        /// Starts the server on 127.0.0.1; port 0 picks a free port. What the client writes is kept
+        /// in stateFile, loaded here when it exists (without one, the server starts with nothing
+        /// written). Returns the base URL, "http://127.0.0.1:PORT/".
         /// </summary>
-        public static string Start(string dataFolder = null, int port = 0)
+        public static string Start(string dataFolder = null, int port = 0, string stateFile = null)
         {
             Stop();
 
@@ -58,6 +62,15 @@ namespace GameServer
             string baseUrl = "http://127.0.0.1:" + port + "/";
             s_dataFolder = dataFolder ?? DefaultDataFolder;
             s_collections = new Dictionary<string, List<JsonObject>>();
+            s_stateFile = stateFile;
+            if (stateFile != null && File.Exists(stateFile))
+            {
+                foreach (KeyValuePair<string, JsonNode> collection in JsonNode.Parse(File.ReadAllText(stateFile)).AsObject())
+                {
+                    s_collections[collection.Key] = collection.Value.AsArray().Select(node => node.DeepClone().AsObject()).ToList();
+                }
+            }
+            s_written = new HashSet<string>(s_collections.Keys);
             s_listener = new HttpListener();
             s_listener.Prefixes.Add(baseUrl);
             s_listener.Start();
@@ -129,6 +142,10 @@ namespace GameServer
                     lock (s_lock)
                     {
                         body = Encoding.UTF8.GetBytes(Route(method, path, payload).ToJsonString());
+                        if (method != "GET")
+                        {
+                            SaveState(path[0] == "mutations" ? new[] { "bank", "inventory" } : new[] { path[0] });
+                        }
                     }
                 }
             }
@@ -160,7 +177,14 @@ namespace GameServer
                     return Users(method, uriObject, args, unauth);
                 case "bank":
                 case "inventory":
-                    return Answer(new[] { GetPlayerDocument(endpoint, Player(playerId)) }, null);
+                case "storage":
+                    JsonObject own = GetPlayerDocument(endpoint, Player(playerId));
+                    if (method != "GET")
+                    {
+                        args.Remove("_id");
+                        Merge(own, args);
+                    }
+                    return Answer(new[] { own }, null);
                 case "mutations":
                     return Mutate(Player(playerId), args);
             }
@@ -329,6 +353,21 @@ namespace GameServer
                 s_collections[endpoint] = documents;
             }
             return documents;
+        }
+
+        /// <summary>Marks the endpoints as written and writes every written collection to the state file.</summary>
+        private static void SaveState(IEnumerable<string> endpoints)
+        {
+            s_written.UnionWith(endpoints);
+            if (s_stateFile != null)
+            {
+                JsonObject state = new JsonObject();
+                foreach (string endpoint in s_written)
+                {
+                    state[endpoint] = new JsonArray(GetCollection(endpoint).Select(doc => (JsonNode)doc.DeepClone()).ToArray());
+                }
+                File.WriteAllText(s_stateFile, state.ToJsonString());
+            }
         }
 
         private static JsonObject Find(List<JsonObject> documents, string id)

@@ -186,8 +186,8 @@ public class CatchingTests : GameTest
     /// <summary>Quits, backdates the last frame played by the time away, and starts again.</summary>
     private void StartAwayFor(TimeSpan away)
     {
-        m_game.Dispose();
-        m_game = null;
+        // Set while in the background, so that the quit sends it to the cloud save too.
+        m_game.Background(true);
         SaveDataManager.SetLong(AWAY_KEY, Date.GetEpochTimeMills() - (long)away.TotalMilliseconds);
         Start();
         m_game.Wait(0.5f);

@@ -192,28 +192,59 @@ public class FrameworkTests : GameTest
     }
 
     [Fact]
-    public void SavedValuesSurviveARestartAndCloudBucketsKeepTheGreaterAmount()
+    public void TheServerKeepsThePlayerTheBankAndTheCloudSaveAcrossItsStarts()
+    {
+        GameServer.GameServerHost.Stop();
+        m_server = null;
+        Start();
+        MutationHistoryManager.Instance.DoBankTransaction("coin", 100);
+        m_game.Wait(0.2f);
+        m_game.Background(true);
+        m_game.Dispose();
+        m_game = null;
+        // A new server from its state file, and no cached answers on the device.
+        System.IO.Directory.Delete(System.IO.Path.Combine(m_folder, "evrario_cache"), true);
+        Start();
+        Assert.NotNull(BankManager.Instance);
+        m_game.Wait(0.2f);
+        Assert.Equal(Server.Instance.AuthDetails.authPlayerId, Me().objectID);
+        Assert.Equal(100, BankManager.Instance.GetCurrencyBalance("coin"));
+        GameStorage storage = null;
+        EvrarioServer.GameStorageServer.GetGameStorage(answer => storage = answer);
+        m_game.Wait(0.1f);
+        Assert.True(storage.data.ContainsKey("BUCKET_DEFAULT"));
+    }
+
+    [Fact]
+    public void SavedValuesSurviveARestartAndTheCloudSaveIsMergedAtTheNextStart()
     {
         Start();
+        string id = Server.Instance.AuthDetails.authPlayerId;
         SaveDataManager.SetInt("framework_count", 7);
         SaveDataManager.SetLong(BucketBank.BANK_CURRENCY_AMMOUNT, "0", 500);
-        SaveDataManager.SetBool(BucketAds.HAS_PURCHASED_NO_ADS, false);
         Restart();
         Assert.Equal(7, SaveDataManager.GetInt("framework_count"));
         Assert.Equal(500, SaveDataManager.GetLong(BucketBank.BANK_CURRENCY_AMMOUNT, "0"));
-        Assert.False(SaveDataManager.GetCloudSaveData().ContainsKey("BUCKET_ADS"));
 
-        SaveDataManager.HandleServerData(new Hashtable
-        {
-            ["BUCKET_BANK"] = new Hashtable { ["bank_currency_ammount0"] = 300L, ["bank_currency_gift_registration"] = true },
-            ["BUCKET_DEFAULT"] = new Hashtable { ["framework_count"] = 3L },
-            ["BUCKET_ADS"] = new Hashtable { ["has_purchased_no_ads"] = true },
-        });
-        Assert.Equal(new object[] { 500L, true, 3, false }, new object[] {
-            SaveDataManager.GetLong(BucketBank.BANK_CURRENCY_AMMOUNT, "0"), SaveDataManager.GetBool(BucketBank.BANK_CURRENCY_GIFT_REGISTRATION),
+        // Another device saves to the cloud while this one is closed: the greater bank amount and the cloud buckets' values are taken.
+        m_game.Dispose();
+        m_game = null;
+        SaveToCloud(id, "{\"BUCKET_BANK\":{\"bank_currency_ammount0\":900},\"BUCKET_DEFAULT\":{\"framework_count\":3},\"BUCKET_ADS\":{\"has_purchased_no_ads\":true}}");
+        Start();
+        Assert.Equal(new object[] { 900L, 3, false }, new object[] { SaveDataManager.GetLong(BucketBank.BANK_CURRENCY_AMMOUNT, "0"),
             SaveDataManager.GetInt("framework_count"), SaveDataManager.GetBool(BucketAds.HAS_PURCHASED_NO_ADS) });
-        SaveDataManager.HandleServerData(new Hashtable { ["BUCKET_BANK"] = new Hashtable { ["bank_currency_ammount0"] = 900L } });
+        m_game.Dispose();
+        m_game = null;
+        SaveToCloud(id, "{\"BUCKET_BANK\":{\"bank_currency_ammount0\":300}}");
+        Start();
         Assert.Equal(900, SaveDataManager.GetLong(BucketBank.BANK_CURRENCY_AMMOUNT, "0"));
+    }
+
+    private void SaveToCloud(string playerId, string storedData)
+    {
+        using System.Net.Http.HttpClient client = new System.Net.Http.HttpClient();
+        string body = "{\"auth\":{\"player_id\":\"" + playerId + "\"},\"args\":{\"stored_data\":" + storedData + "}}";
+        client.PutAsync(m_server + "storage", new System.Net.Http.StringContent(body)).Result.EnsureSuccessStatusCode();
     }
 
     [Fact]

@@ -13,7 +13,8 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly string m_folder = Path.Combine(Path.GetTempPath(), "idle-fishing-test-" + Guid.NewGuid().ToString("N"));
-    protected readonly string m_server = GameServer.GameServerHost.Start();
+    /// <summary>The server stand-in's URL; null lets the game start its own, which keeps its state in the save folder.</summary>
+    protected string m_server = GameServer.GameServerHost.Start();
     protected Game m_game;
 
     protected GameTest()
