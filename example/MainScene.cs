@@ -102,7 +102,7 @@ public static class MainScene
         Gameplay gameplay = Make<Gameplay>("Gameplay", root.transform);
         Set(gameplay, "m_playerFishSpawn", Make("PlayerFishSpawn", gameplay.transform).transform);
         Set(gameplay, "m_hook", SeaBody<SeaObject>("Hook", prefabs));
-        Set(gameplay, "m_rodBoostCurve", new AnimationCurve());
+        Set(gameplay, "m_rodBoostCurve", new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 0f)));
         Button("Sea", ui, gameplay, nameof(Gameplay.OnScreenPressed));
 
         FishermenManager fishermen = Make<FishermenManager>("FishermenManager", root.transform);
@@ -128,6 +128,8 @@ public static class MainScene
         Transform hud = Make("HUD", ui).transform;
         Kitty kitty = Make<Kitty>("Kitty", hud);
         Button collect = Button("CollectButton", hud, kitty, nameof(Kitty.OnCollectKittyPressed));
+        // The scene holds it locked; Kitty unlocks it once there is something to collect.
+        collect.interactable = false;
         Set(kitty, "m_collectButton", collect);
         Set(kitty, "m_kittyAmountUI", Label("KittyAmount", hud));
         Set(kitty, "m_cashUI", Label("Cash", hud));

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -43,10 +44,15 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: web requests started earlier are let finish, time advances, Start runs on
-        /// behaviours not yet started, then Update, coroutines, 2D bodies and due Destroys.
+        /// behaviours not yet started, then Update, coroutines, 2D bodies and due Destroys. A paused
+        /// app gets none.
         /// </summary>
         public static void RunFrame(float deltaTime = 1f / 30f)
         {
+            if (s_paused)
+            {
+                return;
+            }
             WaitForRequests();
             Time.Step(deltaTime);
             MonoBehaviour[] behaviours = s_behaviours.ToArray();
@@ -70,9 +76,14 @@ namespace UnityEngine
             ProcessDestroys();
         }
 
-        /// <summary>Runs frames of deltaTime until that many seconds have passed.</summary>
+        /// <summary>Runs frames of deltaTime until that many seconds have passed; while paused, that much real time passes instead.</summary>
         public static void Advance(float seconds, float deltaTime = 1f / 30f)
         {
+            if (s_paused)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(seconds));
+                return;
+            }
             int frames = (int)Math.Ceiling(seconds / deltaTime - 1e-4);
             for (int i = 0; i < frames; i++)
             {
@@ -83,6 +94,7 @@ namespace UnityEngine
         /// <summary>OnApplicationPause(paused) to every awake behaviour on an active GameObject.</summary>
         public static void SendApplicationPause(bool paused)
         {
+            s_paused = paused;
             foreach (MonoBehaviour behaviour in s_behaviours.ToArray())
             {
                 if (behaviour.m_awake && !behaviour.m_destroyed && behaviour.gameObject.activeInHierarchy)
@@ -92,7 +104,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroys every object (with OnDisable/OnDestroy), clears Resources and the recorded exceptions, time back to 0.</summary>
+        /// <summary>Destroys every object (with OnDisable/OnDestroy), clears Resources and the recorded exceptions, time back to 0, not paused.</summary>
         public static void Reset()
         {
             WaitForRequests();
@@ -114,6 +126,7 @@ namespace UnityEngine
             Rigidbody2D.s_bodies.Clear();
             Resources.s_assets.Clear();
             s_exceptions.Clear();
+            s_paused = false;
             Time.Reset();
         }
 
@@ -150,6 +163,9 @@ namespace UnityEngine
         #region Private Members
 
         private static readonly TimeSpan REQUEST_WAIT = TimeSpan.FromSeconds(30);
+
+        /// <summary>Set by SendApplicationPause: the app is in the background.</summary>
+        private static bool s_paused;
 
         /// <summary>A request started in one frame is answered by the next, so game time never races the network.</summary>
         private static void WaitForRequests()

@@ -62,6 +62,7 @@ public class CatchingTests : GameTest
     public void CollectingTheKittyOffersAPopupMovesItToCashAndSurvivesARestart()
     {
         Game game = Start(tutorialDone: true);
+        Assert.False(game.Press("CollectButton"));
         FB.IsInitialized = true;
         try
         {
@@ -136,13 +137,17 @@ public class CatchingTests : GameTest
     public void WhileYouWereAwayOffersTheFishermensEarningsOnComingBack()
     {
         Game game = HireFisherman();
+        IdleFishingGameSettingsManager.Instance.GetGameSettings().whileYouAreAwayTimes.minTime = 1000;
+        // His first $4 is due at 4.1 s; a paused app gets no frames while 1.5 s of real time pass.
+        game.Wait(3f);
         game.Background(true);
-        SaveDataManager.SetLong(AWAY_KEY, Date.GetEpochTimeMills() - 120000);
+        game.Wait(1.5f);
         game.Background(false);
-        Assert.Equal("$120", game.Text("WhileAwayAmount"));
+        Assert.Equal("$0", game.Text("KittyAmount"));
+        Assert.Equal("$1", game.Text("WhileAwayAmount"));
         Assert.True(game.Press("WhileAwayCollect"));
         game.Wait(2f);
-        Assert.Equal("$120", game.Text("Cash"));
+        Assert.Equal("$1", game.Text("Cash"));
     }
 
     [Fact]

@@ -110,6 +110,26 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
+    public void BuyingTheRodRaisesTheCatchRateForTheBoostsDuration()
+    {
+        Game game = StartWithCash(1000);
+        Assert.True(Buy("Fishing Rod"));
+        // The boost starts with the next tap and fades out over boostDuration (2 s).
+        Func<Core.BigInteger> kittyAfterTaps = () =>
+        {
+            for (int i = 0; i < 15; i++)
+            {
+                game.Press("Sea");
+            }
+            game.Wait(2.5f);
+            return Kitty.Instance.GetKittyAmount();
+        };
+        Core.BigInteger boosted = kittyAfterTaps();
+        Core.BigInteger plain = kittyAfterTaps() - boosted;
+        Assert.True(boosted > plain * 2, boosted + " against " + plain);
+    }
+
+    [Fact]
     public void UnaffordableAndMaxedUpgradesCannotBeBought()
     {
         Game game = Start(true);
