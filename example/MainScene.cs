@@ -171,10 +171,11 @@ public static class MainScene
         Button("VIP", vip.transform, vip, nameof(SubscriptionButton.OnSubscriptionsPressed));
 
         GameObject crossPromo = Make("CrossPromotionAmbient", hud);
-        Set(crossPromo.AddComponent<CrossPromotion>(), "m_adView", Make("CrossPromotionAd", crossPromo.transform));
+        GameObject adView = Make("CrossPromotionAd", crossPromo.transform);
+        Set(crossPromo.AddComponent<CrossPromotion>(), "m_adView", adView);
         CrossPromotionAmbient ambient = crossPromo.AddComponent<CrossPromotionAmbient>();
         ambient.Init("StartScreen", "home_screen");
-        Button("CrossPromotionAdButton", crossPromo.transform, ambient, nameof(CrossPromotionAmbient.PressedButton));
+        Button("CrossPromotionAdButton", adView.transform, ambient, nameof(CrossPromotionAmbient.PressedButton));
 
         XPBarScreen xpScreen = Make<XPBarScreen>("XPBarScreen", ui);
         Set(xpScreen, "m_XPBar", XPBarPrefab(prefabs));

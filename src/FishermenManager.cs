@@ -22,7 +22,7 @@ public class FishermanProfile
 public class FishermenManager : MonoSingleton<FishermenManager>
 {
     /// <summary>
-    /// Fisherman ids (upgradeId - BOAT1) index m_fishermanObjects, so they must stay below this.
+    /// Fisherman ids (upgradeId - FISHERMAN0) index m_fishermanObjects, so they must stay below this.
     /// Initial restore waits until this many fisherman upgrades have been reported.
     /// </summary>
     public const int FISHERMAN_NUMBER = 25;
@@ -33,7 +33,7 @@ public class FishermenManager : MonoSingleton<FishermenManager>
     /// </summary>
     private const int BOAT_NUMBER = 5;
     /// <summary>
-    /// Prestige ids (upgradeId - OCEAN) index m_prestigeObjects and must be 0..4.
+    /// Prestige ids (upgradeId - PRESTIGE0) index m_prestigeObjects and must be 0..4.
     /// </summary>
     private const int PRESTIGE_NUMBER = 5;
     
@@ -217,8 +217,8 @@ public class FishermenManager : MonoSingleton<FishermenManager>
 
         if (level > 0)
         {
-            // Relies on fisherman upgrade ids being contiguous from BOAT1, so BOAT1 + 3 gives id
-            // 3.
+            // Relies on fisherman upgrade ids being contiguous from FISHERMAN0, so FISHERMAN0 + 3
+            // gives id 3.
             int fishermanId = upgradeId - UpgradeId.FISHERMAN0;
             BigInteger earningPerSecond = UpgradesManager.Instance.GetEarningsPerSecond(upgradeId,-1);
             FishermanProfile fm = CreateFisherMan(upgradeId, fishermanId, level, earningPerSecond);

@@ -5,14 +5,13 @@ namespace Evrario
 {
     /// <summary>
     /// User-acquisition milestones: each event is sent once, when the player first reaches Y of
-    /// something within X hours of the first session (for example "ua_3_sessions_in_24h").
+    /// something within X hours of the first session (for example "ua_3_sessions_in_24h"). The
+    /// counts are kept under BucketAnalyticsUAEvents' keys, on the device only.
     /// </summary>
     public static class AnalyticUAEvents
     {
         private const int X_HOURS = 24;
-        private const string KEY_FIRST_SESSION = "ua_first_session";
-        private const string KEY_COUNT = "ua_count_";
-        private const string KEY_SENT = "ua_sent_";
+        private const string KEY_FIRST_SESSION = BucketAnalyticsUAEvents.ANALYTICS_UA_EVENTS_TIMESTAMPS;
 
         private static long s_sessionStart;
 
@@ -28,19 +27,23 @@ namespace Evrario
         {
             if (s_sessionStart > 0)
             {
-                Count("minutes_played", (int)((Date.GetEpochTimeMills() - s_sessionStart) / 60000), 30);
+                Count("_Y_TimeSpentIn_X_Milliseconds", "minutes_played", (int)((Date.GetEpochTimeMills() - s_sessionStart) / 60000), 30);
                 s_sessionStart = 0;
             }
         }
 
-        public static void TryToSendEventYSessionsInXHours() { Count("sessions", 1, 3); }
-        public static void TryToSendEventYAdsWatchedInXHours() { Count("ads_watched", 1, 5); }
-        public static void TryToSendEventYInterAdsWatchedInXHours() { Count("inter_ads_watched", 1, 3); }
-        public static void TryToSendEventYRewardAdsWatchedInXHours() { Count("reward_ads_watched", 1, 3); }
-        public static void TryToSendEventYPlayableAdsWatchedInXHours() { Count("playable_ads_watched", 1, 1); }
-        public static void TryToSendEventYAdsClickedInXHours() { Count("ads_clicked", 1, 1); }
+        public static void TryToSendEventYSessionsInXHours() { Count("_Y_SessionsIn_X_Milliseconds", "sessions", 1, 3); }
+        public static void TryToSendEventYAdsWatchedInXHours() { Count("_Y_AdsWatchedIn_X_Milliseconds", "ads_watched", 1, 5); }
+        public static void TryToSendEventYInterAdsWatchedInXHours() { Count("_Y_InterAdsWatchedIn_X_Milliseconds", "inter_ads_watched", 1, 3); }
+        public static void TryToSendEventYRewardAdsWatchedInXHours() { Count("_Y_RewardAdsWatchedIn_X_Milliseconds", "reward_ads_watched", 1, 3); }
+        public static void TryToSendEventYPlayableAdsWatchedInXHours() { Count("_Y_AdsWatchedIn_X_Milliseconds", "playable_ads_watched", 1, 1); }
+        public static void TryToSendEventYAdsClickedInXHours() { Count("_Y_AdsClickedIn_X_Milliseconds", "ads_clicked", 1, 1); }
 
-        private static void Count(string name, int amount, int target)
+        /// <summary>
+        /// Adds amount to the count kept under key and name; the event goes once, when the count
+        /// reaches target.
+        /// </summary>
+        private static void Count(string key, string name, int amount, int target)
         {
             long now = Date.GetEpochTimeMills();
             long firstSession = SaveDataManager.GetLong(KEY_FIRST_SESSION);
@@ -50,16 +53,16 @@ namespace Evrario
                 SaveDataManager.SetLong(KEY_FIRST_SESSION, now);
             }
 
-            if (now - firstSession > X_HOURS * 3600000L || SaveDataManager.GetBool(KEY_SENT, name))
+            int count = SaveDataManager.GetInt(key, name);
+            if (now - firstSession > X_HOURS * 3600000L || count >= target)
             {
                 return;
             }
 
-            int count = SaveDataManager.GetInt(KEY_COUNT, name) + amount;
-            SaveDataManager.SetInt(KEY_COUNT, name, count);
+            count += amount;
+            SaveDataManager.SetInt(key, name, count);
             if (count >= target)
             {
-                SaveDataManager.SetBool(KEY_SENT, name, true);
                 Dispatcher.SendEvent("ua_" + target + "_" + name + "_in_" + X_HOURS + "h");
             }
         }

@@ -70,11 +70,11 @@ namespace Evrario
         }
 
         /// <summary>
-        /// The player pressed the ad. On a device this opens the ad's action link (the promoted
-        /// app's store page); the engine here has no browser to open, so nothing more happens.
+        /// The player pressed the ad: opens its action link (the promoted app's store page).
         /// </summary>
         public void PressedAdd()
         {
+            Application.OpenURL(m_currentAd.actionUrl);
         }
 
         public string GetCurrentAdAnalyticName()

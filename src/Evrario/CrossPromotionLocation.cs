@@ -8,7 +8,9 @@ namespace Evrario
     /// <summary>
     /// A location's ads, in order, and its display limits, from the location's custom settings:
     /// "boots_between" app starts must pass between two shows, and "time_before_ms" must have
-    /// passed since the first start before the first one (both 0 when absent).
+    /// passed since the first start before the first one (both 0 when absent). The boot
+    /// interstitial counts app starts under its own keys, the other locations under the banner's.
+    /// With daily_reset the ads start over from the first on a new day.
     /// </summary>
     public class CrossPromotionLocation
     {
@@ -17,11 +19,16 @@ namespace Evrario
 
         CrossPromotionLocationInfo m_info;
         List<CrossPromotionAd> m_ads;
+        string m_counterKey;
+        string m_firstKey;
 
         public CrossPromotionLocation(CrossPromotionLocationInfo info, List<CrossPromotionAd> ads)
         {
             m_info = info;
             m_ads = ads;
+            bool boot = info.name == CrossPromotionInterstitialPopup.LOCATION;
+            m_counterKey = boot ? BucketCrossPromotion.CROSSPROMO_BOOT_COUNTER : BucketCrossPromotion.CROSSPROMO_ADD_COUNTER;
+            m_firstKey = boot ? BucketCrossPromotion.CROSSPROMO_BOOT_FIRST : BucketCrossPromotion.CROSSPROMO_ADD_FIRST;
         }
 
         public bool CanShow()
@@ -31,15 +38,15 @@ namespace Evrario
 
         public bool CanShow_BootsBetween()
         {
-            int boots = SaveDataManager.GetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER);
-            int lastShownBoot = SaveDataManager.GetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER, m_info.name, -1);
-            return lastShownBoot < 0 || boots - lastShownBoot >= GetSetting(SETTING_BOOTS_BETWEEN);
+            int boots = SaveDataManager.GetInt(m_counterKey);
+            int lastShownBoot = SaveDataManager.GetInt(m_counterKey, m_info.name, -1);
+            return lastShownBoot < 0 || boots - lastShownBoot >= m_info.GetIntParam(SETTING_BOOTS_BETWEEN);
         }
 
         public bool CanShow_TimeBefore()
         {
-            long firstBoot = SaveDataManager.GetLong(BucketCrossPromotion.CROSSPROMO_ADD_FIRST);
-            return Date.GetEpochTimeMills() - firstBoot >= GetSetting(SETTING_TIME_BEFORE);
+            long firstBoot = SaveDataManager.GetLong(m_firstKey);
+            return Date.GetEpochTimeMills() - firstBoot >= m_info.GetIntParam(SETTING_TIME_BEFORE);
         }
 
         /// <summary>
@@ -52,16 +59,16 @@ namespace Evrario
                 return null;
             }
 
+            int today = (int)(Date.GetEpochTimeMills() / Date.MS_IN_DAYS);
+            if (m_info.dailyReset && SaveDataManager.GetInt(BucketCrossPromotion.PROMOTION_DAY, m_info.name) != today)
+            {
+                SaveDataManager.SetInt(BucketCrossPromotion.PROMOTION_DAY, m_info.name, today);
+                SaveDataManager.SetInt(BucketCrossPromotion.PROMOTION_INDEX, m_info.name, 0);
+            }
             int index = SaveDataManager.GetInt(BucketCrossPromotion.PROMOTION_INDEX, m_info.name) % m_ads.Count;
             SaveDataManager.SetInt(BucketCrossPromotion.PROMOTION_INDEX, m_info.name, index + 1);
-            SaveDataManager.SetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER, m_info.name, SaveDataManager.GetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER));
+            SaveDataManager.SetInt(m_counterKey, m_info.name, SaveDataManager.GetInt(m_counterKey));
             return m_ads[index];
-        }
-
-        long GetSetting(string key)
-        {
-            object value = m_info.customSettings != null ? m_info.customSettings[key] : null;
-            return value != null ? System.Convert.ToInt64(value) : 0;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Evrario
 {
     /// <summary>
     /// The cross-promotion locations and their ads, from the server. Also counts app starts for
-    /// the locations' limits.
+    /// the locations' limits, the boot interstitial's and the banner's.
     /// </summary>
     public class CrossPromotionManager : MonoSingleton<CrossPromotionManager>
     {
@@ -20,14 +20,21 @@ namespace Evrario
 
         protected override void Init()
         {
-            SaveDataManager.SetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER, SaveDataManager.GetInt(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER) + 1);
-            if (SaveDataManager.GetLong(BucketCrossPromotion.CROSSPROMO_ADD_FIRST) == 0)
-            {
-                SaveDataManager.SetLong(BucketCrossPromotion.CROSSPROMO_ADD_FIRST, Date.GetEpochTimeMills());
-            }
+            CountStart(BucketCrossPromotion.CROSSPROMO_BOOT_COUNTER, BucketCrossPromotion.CROSSPROMO_BOOT_FIRST);
+            CountStart(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER, BucketCrossPromotion.CROSSPROMO_ADD_FIRST);
+            SaveDataManager.SetBool(BucketCrossPromotion.INTERSTITITAL_SHOWN_THIS_SESSION, false);
 
             Fetch("cross_promotion_locations", response => m_locationInfos = GetDocuments<CrossPromotionLocationInfo>(response));
             Fetch("cross_promotion_ads", response => m_ads = GetDocuments<CrossPromotionAd>(response));
+        }
+
+        static void CountStart(string counterKey, string firstKey)
+        {
+            SaveDataManager.SetInt(counterKey, SaveDataManager.GetInt(counterKey) + 1);
+            if (SaveDataManager.GetLong(firstKey) == 0)
+            {
+                SaveDataManager.SetLong(firstKey, Date.GetEpochTimeMills());
+            }
         }
 
         void Fetch(string endpoint, System.Action<ResponseObjectHandler> received)

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine (the Unity engine): the app's data folder and network state, both host settings.
+// Stand-in for UnityEngine (the Unity engine): the app's data folder and network state, both host settings, and opening a URL, which is recorded and logged.
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -16,5 +17,14 @@ namespace UnityEngine
         }
 
         public static UnityEngine.NetworkReachability internetReachability { get { return Host.InternetReachability; } }
+
+        /// <summary>The URLs that OpenURL was given, in order; a device hands each to its browser or store.</summary>
+        public static List<string> OpenedURLs { get; } = new List<string>();
+
+        public static void OpenURL(string url)
+        {
+            OpenedURLs.Add(url);
+            Debug.Log("Application.OpenURL: " + url);
+        }
     }
 }

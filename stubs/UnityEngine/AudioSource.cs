@@ -9,6 +9,8 @@ namespace UnityEngine
 
         public float volume { get; set; } = 1f;
 
+        public bool loop { get; set; }
+
         public bool isPlaying { get; private set; }
 
         public void Play()

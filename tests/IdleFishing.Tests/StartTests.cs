@@ -11,6 +11,8 @@ public class StartTests : GameTest
         Assert.Equal("$0", game.Text("Cash"));
         Assert.Equal("Tap the sea to catch a fish!", game.Text("TutorialInstructions"));
         Assert.Contains("UpgradeName: Fishing Rod", game.Texts());
+        // The music loops.
+        Assert.Contains(Core.Audio.AudioManager.Instance.GetComponentsInChildren<AudioSource>(), source => source.isPlaying && source.loop);
     }
 
     [Fact]

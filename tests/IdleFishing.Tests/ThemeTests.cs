@@ -123,13 +123,21 @@ public class ThemeTests : GameTest
         FB.AppEvent clicked = LastEvent("ambient_video_clicked");
         Assert.Equal("fishing_friends", clicked.parameters["name"]);
         Assert.Equal("home_screen", clicked.parameters["location"]);
+        Assert.Equal("https://apps.example.com/fishing_friends", Application.OpenedURLs.Last());
 
+        // The location resets daily: on a new day its ads start over from the first.
         GameObject ambient = game.Find("CrossPromotionAmbient");
+        SaveDataManager.SetInt(BucketCrossPromotion.PROMOTION_DAY, "StartScreen", SaveDataManager.GetInt(BucketCrossPromotion.PROMOTION_DAY, "StartScreen") - 1);
+        ambient.SetActive(false);
+        ambient.SetActive(true);
+        Assert.Equal("fishing_friends", ambient.GetComponent<CrossPromotion>().GetCurrentAdAnalyticName());
+
         Host.InternetReachability = NetworkReachability.NotReachable;
         ambient.SetActive(false);
         ambient.SetActive(true);
         Host.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Assert.Null(game.Find("CrossPromotionAd"));
+        Assert.False(game.Press("CrossPromotionAdButton"));
         ambient.SetActive(false);
         ambient.SetActive(true);
         game.Press("CrossPromotionAdButton");
@@ -142,7 +150,7 @@ public class ThemeTests : GameTest
     {
         Game game = Start();
         Assert.Null(game.Find("CrossPromotionInterstitialPopup(Clone)"));
-        SaveDataManager.SetLong(BucketCrossPromotion.CROSSPROMO_ADD_FIRST, Date.GetEpochTimeMills() - 2 * 86400000L);
+        SaveDataManager.SetLong(BucketCrossPromotion.CROSSPROMO_BOOT_FIRST, Date.GetEpochTimeMills() - 2 * 86400000L);
 
         game = Restart();
         Assert.NotNull(game.Find("CrossPromotionInterstitialAd"));

@@ -135,9 +135,9 @@ public class UpgradeTests : GameTest
         Game game = Start(true);
         game.Wait(0.5f);
         Assert.False(Buy("Bait"));
-        int haptics = HapticFeedbackManager.MEDIUM_IMPACT_HAPTIC.TriggerCount;
+        int haptics = Handheld.VibrateCount;
         Cell("Bait").GetComponent<UpgradeCell>().OnCellTapped();
-        Assert.Equal(haptics + 1, HapticFeedbackManager.MEDIUM_IMPACT_HAPTIC.TriggerCount);
+        Assert.Equal(haptics + 1, Handheld.VibrateCount);
         Assert.Equal(0, SavedLevel(UpgradeId.BAIT));
 
         SaveDataManager.SetInt("upgrade_level_", UpgradeId.ROD.ToString(), 30);

@@ -79,17 +79,17 @@ namespace Core.Audio
         }
 
         /// <summary>
-        /// Plays the clip on the channel. Fading in, looping and keeping the clip across scene
-        /// loads (persistent) are the device's audio work; the stand-in engine renders none of them.
+        /// Plays the clip on the channel, looping when asked. Fading in and keeping the clip across
+        /// scene loads (persistent) are the device's audio work; the stand-in engine renders neither.
         /// </summary>
         public void Play(AudioClipReference clip, int channel, float fadeInTime = 0, bool loop = false, bool persistent = false)
         {
-            PlayOnChannel(clip, channel, 1f);
+            PlayOnChannel(clip, channel, 1f, loop);
         }
 
         #endregion
 
-        private void PlayOnChannel(AudioClipReference clip, int channel, float volume)
+        private void PlayOnChannel(AudioClipReference clip, int channel, float volume, bool loop = false)
         {
             if (clip == null || !m_audioEnabled || (!m_sfxEnabled && channel != AudioChannels.CHANNEL_MUSIC))
             {
@@ -103,6 +103,7 @@ namespace Core.Audio
             }
             source.clip = clip.audioClip;
             source.volume = volume * clip.volume;
+            source.loop = loop;
             source.Play();
         }
     }
