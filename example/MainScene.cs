@@ -55,7 +55,7 @@ public static class MainScene
         Gameplay gameplay = Make<Gameplay>("Gameplay", root.transform);
         Set(gameplay, "m_playerFishSpawn", Make("PlayerFishSpawn", gameplay.transform).transform);
         Set(gameplay, "m_hook", SeaBody<SeaObject>("Hook", prefabs));
-        Set(gameplay, "m_rodBoostCurve", new AnimationCurve());
+        Set(gameplay, "m_rodBoostCurve", new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 0f)));
         Button("Sea", ui, gameplay, nameof(Gameplay.OnScreenPressed));
 
         FishermenManager fishermen = Make<FishermenManager>("FishermenManager", root.transform);
@@ -81,6 +81,8 @@ public static class MainScene
         Transform hud = Make("HUD", ui).transform;
         Kitty kitty = Make<Kitty>("Kitty", hud);
         Button collect = Button("CollectButton", hud, kitty, nameof(Kitty.OnCollectKittyPressed));
+        // The scene holds it locked; Kitty unlocks it once there is something to collect.
+        collect.interactable = false;
         Set(kitty, "m_collectButton", collect);
         Set(kitty, "m_kittyAmountUI", Label("KittyAmount", hud));
         Set(kitty, "m_cashUI", Label("Cash", hud));
@@ -122,10 +124,11 @@ public static class MainScene
         Button("VIP", vip.transform, vip, nameof(SubscriptionButton.OnSubscriptionsPressed));
 
         GameObject crossPromo = Make("CrossPromotionAmbient", hud);
-        Set(crossPromo.AddComponent<CrossPromotion>(), "m_adView", Make("CrossPromotionAd", crossPromo.transform));
+        GameObject adView = Make("CrossPromotionAd", crossPromo.transform);
+        Set(crossPromo.AddComponent<CrossPromotion>(), "m_adView", adView);
         CrossPromotionAmbient ambient = crossPromo.AddComponent<CrossPromotionAmbient>();
         Set(gameScreen, "m_crossPromotionAmbient", ambient);
-        Button("CrossPromotionAdButton", crossPromo.transform, ambient, nameof(CrossPromotionAmbient.PressedButton));
+        Button("CrossPromotionAdButton", adView.transform, ambient, nameof(CrossPromotionAmbient.PressedButton));
 
         XPBarScreen xpScreen = Make<XPBarScreen>("XPBarScreen", ui);
         Set(xpScreen, "m_XPBar", XPBarPrefab(prefabs));

@@ -38,6 +38,7 @@ namespace Evrario
             public Request request;
             public QueueCallbacks callbacks;
             public long cacheTimeOut;
+            public WWW www;
         }
 
         private AuthDetails m_authDetails = new AuthDetails();
@@ -46,6 +47,7 @@ namespace Evrario
         /// Request hash to {"time": epoch ms, "response": answer}, as the disk files hold it.
         /// </summary>
         private Dictionary<string, Hashtable> m_cache = new Dictionary<string, Hashtable>();
+        private bool m_paused;
 
         public AuthDetails AuthDetails { get { return m_authDetails; } }
 
@@ -137,6 +139,31 @@ namespace Evrario
             item.callbacks.cache = cacheCallback;
             item.callbacks.group = requestGroup;
             m_queue.Add(item);
+            if (m_paused)
+            {
+                SendNow(item);
+            }
+        }
+
+        /// <summary>
+        /// No frame runs while the app is in the background, so the requests waiting then, or
+        /// queued then (the cloud save), go out at once; their answers are handled on coming back.
+        /// </summary>
+        private void OnApplicationPause(bool paused)
+        {
+            m_paused = paused;
+            if (paused)
+            {
+                m_queue.ForEach(SendNow);
+            }
+        }
+
+        private void SendNow(QueuedRequest item)
+        {
+            if (item.www == null && !item.request.onlyUseCache && Application.internetReachability != NetworkReachability.NotReachable)
+            {
+                item.www = CreateWWW(item.request);
+            }
         }
 
         /// <summary>
@@ -174,7 +201,7 @@ namespace Evrario
                     continue;
                 }
 
-                using (WWW www = CreateWWW(request))
+                using (WWW www = item.www ?? CreateWWW(request))
                 {
                     yield return www;
 

@@ -19,6 +19,8 @@ public class StartTests : GameTest
         Assert.True(game.Press("Settings"));
         Assert.True(game.Press("Feedback"));
         Assert.Equal("leave_feedback", Facebook.Unity.FB.LoggedEvents.Last().logEvent);
+        // The music loops.
+        Assert.Contains(Core.Audio.AudioManager.Instance.GetComponentsInChildren<AudioSource>(), source => source.isPlaying && source.loop);
     }
 
     [Fact]

@@ -110,14 +110,34 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
+    public void BuyingTheRodRaisesTheCatchRateForTheBoostsDuration()
+    {
+        Game game = StartWithCash(1000);
+        Assert.True(Buy("Fishing Rod"));
+        // The boost starts with the next tap and fades out over boostDuration (2 s).
+        Func<Core.BigInteger> kittyAfterTaps = () =>
+        {
+            for (int i = 0; i < 15; i++)
+            {
+                game.Press("Sea");
+            }
+            game.Wait(2.5f);
+            return Kitty.Instance.GetKittyAmount();
+        };
+        Core.BigInteger boosted = kittyAfterTaps();
+        Core.BigInteger plain = kittyAfterTaps() - boosted;
+        Assert.True(boosted > plain * 2, boosted + " against " + plain);
+    }
+
+    [Fact]
     public void UnaffordableAndMaxedUpgradesCannotBeBought()
     {
         Game game = Start(true);
         game.Wait(0.5f);
         Assert.False(Buy("Bait"));
-        int haptics = HapticFeedbackManager.MEDIUM_IMPACT_HAPTIC.TriggerCount;
+        int haptics = Handheld.VibrateCount;
         Cell("Bait").GetComponent<UpgradeCell>().OnCellTapped();
-        Assert.Equal(haptics + 1, HapticFeedbackManager.MEDIUM_IMPACT_HAPTIC.TriggerCount);
+        Assert.Equal(haptics + 1, Handheld.VibrateCount);
         Assert.Equal(0, SavedLevel(UpgradeId.BAIT));
 
         SaveDataManager.SetInt("upgrade_level_", UpgradeId.ROD.ToString(), 30);
