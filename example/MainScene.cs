@@ -28,6 +28,7 @@ public static class MainScene
         boot.AddComponent<CrossPromotionManager>();
         boot.AddComponent<UI.PostcardManager>();
         boot.AddComponent<IdleFishingGameSettingsManager>();
+        boot.AddComponent<Evrario.Market.SpecialOfferManager>();
         bool productsArrived = false;
         Core.Events.MarketEvents.ProductsFetched += () => productsArrived = true;
         boot.AddComponent<Evrario.Market.ProductManager>();
@@ -533,6 +534,14 @@ public static class MainScene
         Set(piggy, "m_multiplierBadge", Make("PiggyBankPopupBadge", piggy.transform));
         Button("PiggyBankBuy", piggy.transform, piggy, nameof(PopupPiggyBank.OnPurchasePressed));
         Button("PiggyBankClose", piggy.transform, piggy, nameof(PopupPiggyBank.ClosePressed));
+
+        Evrario.Market.PopupSpecialOffer special = Popup<Evrario.Market.PopupSpecialOffer>(Evrario.Market.PopupSpecialOffer.PREFAB_NAME, prefabs);
+        Set(special, "m_title", Label("SpecialOfferTitle", special.transform));
+        Set(special, "m_subtitle", Label("SpecialOfferSubtitle", special.transform));
+        Set(special, "m_body", Label("SpecialOfferBody", special.transform));
+        Set(special, "m_price", Label("SpecialOfferPrice", special.transform));
+        Button("SpecialOfferBuy", special.transform, special, nameof(Evrario.Market.PopupSpecialOffer.OnBuyPressed));
+        Button("SpecialOfferClose", special.transform, special, nameof(Evrario.Market.PopupSpecialOffer.OnClosePressed));
 
         MissionsPopup missions = Popup<MissionsPopup>("Prefabs/Popups/MissionsPopup", prefabs);
         MissionCell mission = Make<MissionCell>("MissionCell", prefabs);

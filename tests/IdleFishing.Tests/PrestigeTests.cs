@@ -17,6 +17,7 @@ public class PrestigeTests : GameTest
         {
             Game game = Start(true);
             Kitty.Instance.AddToCash(1000000);
+            game.Press("SpecialOfferClose");
             BuyFishermen(4);
             Assert.True(game.Press("PrestigeTabButton"));
             Assert.Equal("Whale", game.Text("PrestigeButtonText"));
@@ -75,6 +76,7 @@ public class PrestigeTests : GameTest
     {
         Game game = Start(true);
         Kitty.Instance.AddToCash(1000000);
+        game.Press("SpecialOfferClose");
         BuyFishermen(6);
         Assert.Equal(2, SaveDataManager.GetInt("player_level", 1));
         game.Press("PrestigeTabButton");

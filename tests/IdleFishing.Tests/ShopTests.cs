@@ -29,7 +29,7 @@ public class ShopTests : GameTest
     }
 
     /// <summary>Taps the sea until a fish lands in the kitty; returns the kitty.</summary>
-    private static long Catch(Game game)
+    internal static long Catch(Game game)
     {
         for (int i = 0; i < 40 && Kitty.Instance.GetKittyAmount() == 0; i++)
         {

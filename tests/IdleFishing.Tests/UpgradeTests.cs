@@ -19,6 +19,8 @@ public class UpgradeTests : GameTest
     {
         Game game = Start(true);
         Kitty.Instance.AddToCash(cash);
+        // The gain opens the special offer, which holds back level-ups while it is open.
+        game.Press("SpecialOfferClose");
         game.Wait(1f);
         return game;
     }

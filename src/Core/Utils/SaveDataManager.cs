@@ -273,7 +273,7 @@ namespace Core.Utils
             {
                 new BucketDefault(), new BucketAds(), new BucketAnalyticsUAEvents(), new BucketCrossPromotion(),
                 new BucketGDPR(), new BucketOnboardingLevelSkip(), new BucketBank(), new BucketHaptic(),
-                new BucketPalette(), new BucketThemeManager(), new BucketXP(),
+                new BucketPalette(), new BucketThemeManager(), new BucketXP(), new BucketSpecialOffer(),
             };
             s_keyBucketDict = new Dictionary<string, BucketBase>();
             foreach (BucketBase bucket in s_buckets)

@@ -3,12 +3,14 @@ namespace Core.Utils
     /// <summary>
     /// Install and session statistics, times in epoch milliseconds. The install time is saved on
     /// the first run; a session starts when the app starts and each time it returns from the
-    /// background, counted under "stats_session_count".
+    /// background, counted under "stats_session_count"; app starts (boots) are counted under
+    /// "stats_boot_count".
     /// </summary>
     public class UseStatsManager : MonoSingleton<UseStatsManager>
     {
         public const string INSTALL_TIME = "stats_install_time";
         public const string SESSION_COUNT = "stats_session_count";
+        public const string BOOT_COUNT = "stats_boot_count";
 
         private long m_sessionStartTime;
 
@@ -18,6 +20,7 @@ namespace Core.Utils
             {
                 SaveDataManager.SetLong(INSTALL_TIME, Date.GetEpochTimeMills());
             }
+            SaveDataManager.SetInt(BOOT_COUNT, SaveDataManager.GetInt(BOOT_COUNT, 0) + 1);
             StartSession();
         }
 
