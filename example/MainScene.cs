@@ -490,6 +490,14 @@ public static class MainScene
         Button("PiggyBankBuy", piggy.transform, piggy, nameof(PopupPiggyBank.OnPurchasePressed));
         Button("PiggyBankClose", piggy.transform, piggy, nameof(PopupPiggyBank.ClosePressed));
 
+        Evrario.Market.PopupSpecialOffer special = Popup<Evrario.Market.PopupSpecialOffer>(Evrario.Market.PopupSpecialOffer.PREFAB_NAME, prefabs);
+        Set(special, "m_title", Label("SpecialOfferTitle", special.transform));
+        Set(special, "m_subtitle", Label("SpecialOfferSubtitle", special.transform));
+        Set(special, "m_body", Label("SpecialOfferBody", special.transform));
+        Set(special, "m_price", Label("SpecialOfferPrice", special.transform));
+        Button("SpecialOfferBuy", special.transform, special, nameof(Evrario.Market.PopupSpecialOffer.OnBuyPressed));
+        Button("SpecialOfferClose", special.transform, special, nameof(Evrario.Market.PopupSpecialOffer.OnClosePressed));
+
         MissionsPopup missions = Popup<MissionsPopup>("Prefabs/Popups/MissionsPopup", prefabs);
         MissionCell mission = Make<MissionCell>("MissionCell", prefabs);
         Set(mission, "m_image", Make<Image>("MissionImage", mission.transform));

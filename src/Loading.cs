@@ -32,6 +32,7 @@ public class Loading : BaseBehaviour
         gameObject.AddComponent<CrossPromotionManager>();
         gameObject.AddComponent<UI.PostcardManager>();
         gameObject.AddComponent<IdleFishingGameSettingsManager>();
+        gameObject.AddComponent<Evrario.Market.SpecialOfferManager>();
         MarketEvents.ProductsFetched += OnProductsFetched;
         gameObject.AddComponent<Evrario.Market.ProductManager>();
         gameObject.AddComponent<IdleFishingSubscriptionManager>();
