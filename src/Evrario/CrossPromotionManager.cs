@@ -24,8 +24,8 @@ namespace Evrario
             CountStart(BucketCrossPromotion.CROSSPROMO_ADD_COUNTER, BucketCrossPromotion.CROSSPROMO_ADD_FIRST);
             SaveDataManager.SetBool(BucketCrossPromotion.INTERSTITITAL_SHOWN_THIS_SESSION, false);
 
-            Fetch("cross_promotion_locations", response => m_locationInfos = GetDocuments<CrossPromotionLocationInfo>(response));
-            Fetch("cross_promotion_ads", response => m_ads = GetDocuments<CrossPromotionAd>(response));
+            Fetch("cross_promotion_locations", response => m_locationInfos = response.GetHits<CrossPromotionLocationInfo>());
+            Fetch("cross_promotion_ads", response => m_ads = response.GetHits<CrossPromotionAd>());
         }
 
         static void CountStart(string counterKey, string firstKey)
@@ -53,20 +53,6 @@ namespace Evrario
                 m_locations.Clear();
             };
             MonoSingleton<Server>.Instance.QueueRequest(request, string.Empty, error => { }, handler, handler);
-        }
-
-        static List<T> GetDocuments<T>(ResponseObjectHandler response) where T : ServerObjectDocument
-        {
-            List<T> documents = new List<T>();
-            foreach (string objectId in response.GetOrder())
-            {
-                T document = response.GetHit<T>(objectId);
-                if (document != null)
-                {
-                    documents.Add(document);
-                }
-            }
-            return documents;
         }
 
         #endregion

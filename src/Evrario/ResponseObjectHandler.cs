@@ -49,14 +49,18 @@ namespace Evrario
         }
 
         /// <summary>
-        /// Every hit, in order, as T.
+        /// Every hit, in order, as T; an id whose hit is not a document is passed over.
         /// </summary>
         public List<T> GetHits<T>()
         {
             List<T> hits = new List<T>();
             for (int i = 0; i < m_order.Length; i++)
             {
-                hits.Add(GetHit<T>(m_order[i]));
+                T hit = GetHit<T>(m_order[i]);
+                if (hit != null)
+                {
+                    hits.Add(hit);
+                }
             }
             return hits;
         }

@@ -32,15 +32,7 @@ namespace Evrario.Market
 
         void HandleOffersReceived(ResponseObjectHandler responseObjectHandler)
         {
-            m_offers.Clear();
-            foreach (string objectId in responseObjectHandler.GetOrder())
-            {
-                ProductSpecialOffer offer = responseObjectHandler.GetHit<ProductSpecialOffer>(objectId);
-                if (offer != null)
-                {
-                    m_offers.Add(offer);
-                }
-            }
+            m_offers = responseObjectHandler.GetHits<ProductSpecialOffer>();
         }
 
         #endregion
