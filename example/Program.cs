@@ -1,6 +1,6 @@
 // The start: does the host's part and no more. It starts the game's server stand-in (unless a
-// server URL is given), keeps saved data in a folder, builds the boot scene, registers the main one, runs frames and reads
-// typed commands that stand for the user.
+// server URL is given), keeps saved data in a folder, builds the boot scene, registers the main
+// one, runs frames and reads typed commands that stand for the user.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -119,7 +119,7 @@ public sealed class Game : IDisposable
         return Find(name)?.GetComponent<Text>()?.text;
     }
 
-    /// <summary>The app goes to the background (the frame that pauses it ends) and is closed.</summary>
+    /// <summary>The app goes to the background and is closed.</summary>
     public void Dispose()
     {
         Background(true);

@@ -10,8 +10,8 @@ using UnityEngine.SceneManagement;
 /// The boot scene's loading step. The server client, the save manager, the settings manager and
 /// the product catalogue come up first; the main scene is loaded once the game settings and (when
 /// online) the products have arrived and the cloud save has been fetched and merged into the saved
-/// data, since its scripts read them in Start. Loading ends when the
-/// upgrades have arrived too: then the boot postcard is offered and this component goes.
+/// data, since its scripts read them in Start. Loading ends when the upgrades have arrived too:
+/// then the boot postcard is offered and this component goes.
 /// </summary>
 public class Loading : BaseBehaviour
 {
