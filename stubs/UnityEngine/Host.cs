@@ -47,8 +47,8 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: web requests started earlier are let finish, time advances, Start runs on
-        /// behaviours not yet started, then Update, coroutines, 2D bodies and due Destroys. A paused
-        /// app gets none.
+        /// behaviours not yet started, then Update, coroutines, 2D bodies, due Destroys and the scene
+        /// that LoadScene asked for. A paused app gets none.
         /// </summary>
         public static void RunFrame(float deltaTime = 1f / 30f)
         {
@@ -77,6 +77,9 @@ namespace UnityEngine
             Coroutine.StepAll();
             Rigidbody2D.StepAll(Time.deltaTime);
             ProcessDestroys();
+            Action scene = s_pendingScene;
+            s_pendingScene = null;
+            scene?.Invoke();
         }
 
         /// <summary>Runs frames of deltaTime until that many seconds have passed; while paused, that much real time passes instead.</summary>
@@ -129,6 +132,7 @@ namespace UnityEngine
             Rigidbody2D.s_bodies.Clear();
             Resources.s_assets.Clear();
             s_exceptions.Clear();
+            s_pendingScene = null;
             s_paused = false;
             Time.Reset();
         }
@@ -147,6 +151,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         internal static readonly List<(Object, double)> s_pendingDestroys = new List<(Object, double)>();
         internal static readonly List<Exception> s_exceptions = new List<Exception>();
+        internal static Action s_pendingScene;
         internal static readonly List<Task> s_requests = new List<Task>();
 
         internal static string Redirect(string url)

@@ -3,10 +3,10 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        /// <summary>Builds the named scene's objects; they start on the next frame.</summary>
+        /// <summary>Builds the named scene's objects at the end of the frame, as Unity loads it; they start on the next frame.</summary>
         public static void LoadScene(string sceneName)
         {
-            Host.Scenes[sceneName]();
+            Host.s_pendingScene = Host.Scenes[sceneName];
         }
     }
 }
