@@ -162,7 +162,7 @@ public class BoostScrollView : BaseBehaviour
             int startTime         = SaveDataManager.GetInt("power_up_start_time_", ((BoostId)i).ToString(), 0);
             // For example, 300 seconds saved and 120 seconds away leaves 180.
             int remainingTime     = lastRemainingTime - elapsedSeconds;
-            if (remainingTime > 0 && lastRemainingTime > 0 && elapsedSeconds > 0)
+            if (remainingTime > 0 && lastRemainingTime > 0 && elapsedSeconds >= 0)
             {
                 for (int j = 0; j < m_cells.Count; j++)
                 {

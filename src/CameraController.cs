@@ -66,8 +66,8 @@ public class CameraController : BaseBehaviour
             m_numFishermen = numFishermen;
             // Size grows linearly up to 25 fishermen, and Mathf.Lerp clamps it beyond that. For
             // example, 10 fishermen on a normal screen give 5 + 1.4 * 0.4 = 5.56.
-            float startSize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, m_numFishermen / 25f);
-            float endSize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, (m_numFishermen + 1) / 25f);
+            float startSize = m_currentOrthosize;
+            float endSize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, m_numFishermen / 25f);
 
             // Updated immediately, so tap zoom uses the new base size once the transition ends.
             m_currentOrthosize = endSize;

@@ -18,6 +18,8 @@ public class CrossPromotionAmbient : BaseBehaviour
 
 	private bool m_started;
 
+	private bool m_initialized;
+
 	private List<CrossPromotion.VisualDependency> m_visualDependencies;
 
 	public void PressedButton()
@@ -62,11 +64,9 @@ public class CrossPromotionAmbient : BaseBehaviour
 
 	private void Init()
 	{
-		bool flag = false;
 		if (m_crossPromotion == null)
 		{
 			m_crossPromotion = GetComponent<CrossPromotion>();
-			flag = true;
 		}
 		// Hidden first so the ad stays hidden whenever a check below fails.
 		m_crossPromotion.Hide();
@@ -76,12 +76,12 @@ public class CrossPromotionAmbient : BaseBehaviour
 			CrossPromotionLocation locationSettings = MonoSingleton<CrossPromotionManager>.Instance.GetLocationSettings(m_crossPromoLocation);
 			if (locationSettings != null && locationSettings.CanShow() && locationSettings.CanShow_BootsBetween() && locationSettings.CanShow_TimeBefore())
 			{
-				// Initialize runs only on the call that looked up the component, so on later
-				// enables it is skipped.
-				if (flag)
+				// Initialize runs once, on the first call that may show the ad.
+				if (!m_initialized)
 				{
 					m_crossPromotion.Initialize(m_crossPromoLocation, m_visualDependencies);
 					m_visualDependencies = null;
+					m_initialized = true;
 				}
 				m_crossPromotion.PlayAd(null, null, true);
 			}

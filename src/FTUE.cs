@@ -77,9 +77,8 @@ public class FTUE : MonoBehaviour
 
         // Get settings from remote config
         IdleFishingGameSettings gameSettings = IdleFishingGameSettingsManager.Instance.GetGameSettings();
-        // The remote delay is divided by 1000, so it is read as milliseconds. Both operands are
-        // integers, so the stored value is whole seconds.
-        s_tapReminderDelay = gameSettings.ftueSettings.tapReminderDelay / 1000L;
+        // The remote delay is in milliseconds; it is kept in seconds.
+        s_tapReminderDelay = gameSettings.ftueSettings.tapReminderDelay / 1000f;
         s_minTapsStep0 = gameSettings.ftueSettings.minTapsStep0;
 
         m_tabController.ShowFishingTab();

@@ -32,7 +32,7 @@ public class FlyingSpecialOffer : MonoBehaviour
         m_type = offer;
     }
 
-    private void Awake()
+    private void Start()
     {
         m_animator = GetComponent<UIAnimator>();
         // If the cross animation ends without a tap, AnimFinished destroys the offer.

@@ -73,10 +73,9 @@ public class InventoryItemCellBase : BaseBehaviour
     private void SetNotificationWidget()
     {
         Core.Notifications.NotificationWidget widget = GetComponentInChildren<Core.Notifications.NotificationWidget>();
-        if (widget != null)
+        if (widget != null && m_item != null)
         {
-            // The notification is keyed by the item's clientID under the "inventory" group; m_item
-            // is dereferenced without a null check here.
+            // The notification is keyed by the item's clientID under the "inventory" group.
             widget.Configure(new Core.Notifications.Notification[1]{new Core.Notifications.Notification(m_item.clientID, INVENTORY)}, false);
         }
     }
@@ -161,7 +160,6 @@ public class InventoryItemCellBase : BaseBehaviour
     {
         SetState(CellState.EQUIPPED);
 
-        m_equipButton.SetActive(false);
         m_unlockedOverlay.SetActive(false);
         m_equippedOverlay.SetActive(true);
         m_titleLockedImage.SetActive(false);
@@ -178,7 +176,6 @@ public class InventoryItemCellBase : BaseBehaviour
     {
         SetState(CellState.REWARD);
 
-        m_equipButton.SetActive(false);
         m_unlockedOverlay.SetActive(false);
         m_equippedOverlay.SetActive(false);
         m_titleLockedImage.SetActive(false);

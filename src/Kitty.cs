@@ -84,6 +84,16 @@ public class Kitty : MonoSingleton<Kitty>
         GameEvents.PrestigeReset += HandlePrestigeReset;
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+
+        GameEvents.PrePause -= HandlePrePause;
+        MarketEvents.ProductsFetched -= ProductsFetched;
+        EvrarioEvents.GameSettingsUpdated -= GameSettingsUpdated;
+        GameEvents.PrestigeReset -= HandlePrestigeReset;
+    }
+
     protected override void Start()
     {
         base.Start();

@@ -55,6 +55,11 @@ public class LimitedOffer : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        GameEvents.FTUEFinished -= FTUEFinished;
+    }
+
     /// <summary>
     /// Weighted pick: with weights 3 and 1, a roll in [0, 4) below 3 picks the seagull, a 75%
     /// chance. A roll equal to the total, or all-zero weights, falls back to index 0.

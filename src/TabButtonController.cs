@@ -39,6 +39,7 @@ public class TabButtonController : BaseBehaviour
         if(m_tabAnimator != null)
         {
             m_wigglePlaying = true;
+            m_isDefault = false;
             m_waitTimer = 0f;
             m_tabAnimator.PlayAnimation(ANIM_TABATTENTION);
             var serverSettings = IdleFishingGameSettingsManager.Instance.GetGameSettings();
@@ -78,8 +79,6 @@ public class TabButtonController : BaseBehaviour
 
                 if (m_wiggleTimer <= 0f)
                 {
-                    // m_isDefault persists between Wiggle calls, so a new wiggle resumes the
-                    // alternation from whichever phase it last reached.
                     m_isDefault = !m_isDefault;
                     m_tabAnimator.PlayAnimation(m_isDefault ? ANIM_DEFAULT : ANIM_TABATTENTION);
 

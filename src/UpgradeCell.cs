@@ -274,10 +274,11 @@ public partial class UpgradeCell : VariableKittyCell
         // The level is raised before spending, so the value returned here is the level the cost
         // checks below compare against.
         int upgradeLevel = MonoSingleton<UpgradesManager>.Instance.IncreaseUpgradeLevel(m_upgradeId);
-        MonoSingleton<Kitty>.Instance.SpendAmount(m_cost);
+        BigInteger spentCost = m_cost;
+        MonoSingleton<Kitty>.Instance.SpendAmount(spentCost);
 
         // Only update the cost value if theres more upgrades to come.
-        if (upgrade.upgradeIndefinately || upgrade.upgradeLevels.Length > upgradeLevel + 1)
+        if (upgrade.upgradeIndefinately || upgrade.upgradeLevels.Length > upgradeLevel)
         {
             m_cost = MonoSingleton<UpgradesManager>.Instance.GetUpgradeCost(m_upgradeId);
         }
@@ -300,7 +301,7 @@ public partial class UpgradeCell : VariableKittyCell
         List<Dispatcher.Param> parameters = new List<Dispatcher.Param>();
         parameters.Add(new Dispatcher.Param("id", upgradeData.serverData.clientID));
         parameters.Add(new Dispatcher.Param("level", upgradeLevel));
-        parameters.Add(new Dispatcher.Param("bigint_amount", m_cost.ToString()));
+        parameters.Add(new Dispatcher.Param("bigint_amount", spentCost.ToString()));
 
         Dispatcher.SendEvent("upgrade_purchased", parameters.ToArray());
     }

@@ -21,6 +21,13 @@ public class UpgradeScrollView : BaseBehaviour
         GameEvents.UpgradesReset += UpdatedUpgrades;
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        GameEvents.UpdatedUpgrades -= UpdatedUpgrades;
+        GameEvents.UpgradesReset -= UpdatedUpgrades;
+    }
+
     public void UpdatedUpgrades()
     {
         // Old cells are destroyed and the list cleared first, so each call leaves exactly one cell

@@ -13,12 +13,19 @@ internal class WaitForThreadedTask : CustomYieldInstruction
 
 	public WaitForThreadedTask(Action task, ThreadPriority priority = ThreadPriority.Normal)
 	{
-		// Set before starting so the first check waits; cleared once the task returns.
+		// Set before starting so the first check waits; cleared once the task returns or throws.
 		this.isRunning 	= true;
 
 		var thread = new Thread(() => 
 		{ 
-			task();
+			try
+			{
+				task();
+			}
+			catch (Exception exception)
+			{
+				Debug.LogException(exception);
+			}
 			this.isRunning = false;
 
 		});

@@ -96,8 +96,7 @@ namespace Evrario
 			{
 				for(int i = 0; i < m_groups.Count; i++)
 				{
-					// No break, so with duplicate names the last match wins; a stored name
-					// matching no group leaves m_currentGroup unset.
+					// No break, so with duplicate names the last match wins.
 					if(m_groups[i].m_name == groupName)
 					{
 						m_currentGroup = m_groups[i];
@@ -114,7 +113,7 @@ namespace Evrario
 		private bool HasAlreadyBeenGivenAGroup()
 		{
 			string groupName = SaveDataManager.GetString("AB_GROUP", string.Empty);
-			bool hasGroupName = !string.IsNullOrEmpty(groupName);
+			bool hasGroupName = !string.IsNullOrEmpty(groupName) && m_groups.Exists(group => group.m_name == groupName);
 			return hasGroupName;
 		}
 		

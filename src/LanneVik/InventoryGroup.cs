@@ -12,9 +12,6 @@ namespace LanneVik
         /// </summary>
         public string                   name;               // Display Name
         public string                   description;        // Description
-        /// <summary>
-        /// The consumable flag has no mapping below, so it is never exchanged with the server.
-        /// </summary>
         public bool                     consumable;         // Can it be used
         public string                   code;               // Code
         public string                   imageURL;           // Image URI
@@ -30,6 +27,7 @@ namespace LanneVik
 
             AddMapping<string>("name",                      () => name);
             AddMapping<string>("description",               () => description);
+            AddMapping<bool>("consumable",                  () => consumable);
             AddMapping<string>("code",                      () => code);
             AddMapping<string>("image_url",                 () => imageURL);
         }

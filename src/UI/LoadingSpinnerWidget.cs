@@ -81,6 +81,8 @@ namespace UI
             // count while the spinner is waiting or showing.
             if ( m_numRequests > 0 && ! m_active && ! m_requestSent )
             {
+                // A fade-out still running would hide the spinner again when it ends.
+                StopAllCoroutines();
                 gameObject.SetActive(true);
                 // Restores the alpha captured in Awake, since a previous fade-out may have left it
                 // at 0.

@@ -38,6 +38,11 @@ public class BoostTests : GameTest, IDisposable
         SaveDataManager.SetLong("suspend_timestamp_power", SaveDataManager.GetLong("suspend_timestamp_power", 0) - 20000);
         game.Background(false);
         Assert.Equal("0:35", game.Text("BoostTimeLeft"));
+
+        // Back within a second: the bar is rebuilt.
+        game.Background(true);
+        game.Background(false);
+        Assert.NotNull(game.Text("BoostTimeLeft"));
     }
 
     [Fact]
@@ -140,6 +145,9 @@ public class BoostTests : GameTest, IDisposable
         {
             Host.Advance(1f, 0.1f);
         }
+        // The balloon flies at its own speed, which it is given after it is made.
+        game.Wait(0.1f);
+        Assert.Equal(0.75f, game.Find("Balloon(Clone)").GetComponent<UI.UIAnimator>().GetAnimator().speed);
         Assert.True(game.Tap("Balloon(Clone)"));
         Assert.Equal("Get $1.50<size=10.5>K</size> right now!", game.Text("OfferTitle"));
         Assert.True(game.Press("OfferDouble"));

@@ -105,6 +105,13 @@ public class FrameworkTests : GameTest
         }
         Assert.True(ProductManager.Instance.HasPurchasedProduct("x2"));
         game.Wait(0.2f);
+        Assert.True(((InventoryGroup)ServerObjectBase.FromJson(JSON.JsonDecode("{\"consumable\":true}"), typeof(InventoryGroup))).consumable);
+
+        // Another account does not own what this client recorded as bought for the last one.
+        InventoryItemManager.Instance.AddProductSideEffectsToPlayerInventory(ProductManager.Instance.GetProduct("x4"));
+        Assert.True(ProductManager.Instance.HasPurchasedProduct("x4"));
+        Evrario.Utils.EvrarioEvents.SendPlayerSwappedAccountEvent(new Player());
+        Assert.False(ProductManager.Instance.HasPurchasedProduct("x4"));
 
         // After a restart the balance and the item come from the server alone.
         game = Restart();
@@ -144,6 +151,11 @@ public class FrameworkTests : GameTest
         Restart();
         WeightedAB.s_weightA = 1;
         Assert.Equal("B", new GameObject("AB").AddComponent<WeightedAB>().GetCurrentGroupID());
+
+        // A kept group that no longer exists is picked anew.
+        Restart();
+        SaveDataManager.SetString("AB_GROUP", "retired");
+        Assert.Equal("A", new GameObject("AB").AddComponent<WeightedAB>().GetCurrentGroupID());
     }
 
     [Fact]
@@ -302,17 +314,27 @@ public class FrameworkTests : GameTest
         Assert.Null(game.Find("Spinner"));
 
         int result = 0;
+        Assert.True(Awaited(() => { System.Threading.Thread.Sleep(50); result = 42; }));
+        Assert.Equal(42, result);
+        // A task that throws ends the wait too, and its error is logged.
+        Assert.True(Awaited(() => throw new System.InvalidOperationException("task")));
+        Assert.IsType<System.InvalidOperationException>(Host.Exceptions.Single());
+        m_game.Dispose();
+        m_game = null;
+    }
+
+    private bool Awaited(System.Action task)
+    {
         bool done = false;
         // The game's own class is internal to it.
-        System.Action task = () => { System.Threading.Thread.Sleep(50); result = 42; };
         object wait = System.Activator.CreateInstance(typeof(Compression).Assembly.GetType("WaitForThreadedTask"), task, System.Threading.ThreadPriority.Normal);
-        CoroutineHelper.Instance.Run(Await((CustomYieldInstruction)wait, () => done = result == 42));
+        CoroutineHelper.Instance.Run(Await((CustomYieldInstruction)wait, () => done = true));
         for (int frame = 0; frame < 100 && !done; frame++)
         {
             System.Threading.Thread.Sleep(5);
-            game.Wait(0.01f);
+            m_game.Wait(0.01f);
         }
-        Assert.True(done);
+        return done;
     }
 
     private static IEnumerator Await(CustomYieldInstruction instruction, System.Action then)

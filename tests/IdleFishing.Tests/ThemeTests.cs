@@ -46,6 +46,11 @@ public class ThemeTests : GameTest
         Assert.Equal("theme_night", LastEvent("item_equipped").parameters["product_id"]);
         Assert.NotNull(game.Find("Scenery_theme_night(Clone)"));
         Assert.Null(game.Find("Scenery_theme_default(Clone)"));
+
+        // A cell with a notification badge may be told of no item.
+        InventoryItemCellBase cell = game.Find("ThemeCell_theme_night").GetComponent<InventoryItemCellBase>();
+        SceneBuilder.Set(SceneBuilder.Make<Core.Notifications.NotificationWidget>("Badge", cell.transform), "m_badge", SceneBuilder.Make("Dot", cell.transform));
+        cell.Config(null);
     }
 
     [Fact]
@@ -89,6 +94,15 @@ public class ThemeTests : GameTest
         Assert.True(game.Press("PostcardClose0"));
         Assert.Null(game.Find("Postcard0(Clone)"));
         Assert.False(AssetDownloadManager.Instance.DeleteAssetBundle(BUNDLES_URL + "bundles/postcard0"));
+
+        // Two fetches of one bundle at once both call back.
+        int fetched = 0;
+        for (int i = 0; i < 2; i++)
+        {
+            AssetDownloadManager.Instance.FetchAssetBundle(BUNDLES_URL + "bundles/postcard1", 10f, (url, bundle) => fetched++, url => { });
+        }
+        game.Wait(0.5f);
+        Assert.Equal(2, fetched);
 
         game = Restart();
         game.Wait(1f);
@@ -139,6 +153,17 @@ public class ThemeTests : GameTest
         ambient.SetActive(true);
         game.Press("CrossPromotionAdButton");
         Assert.Equal("deep_sea_puzzle", LastEvent("ambient_video_clicked").parameters["name"]);
+
+        // Started offline from what an online start cached, the ad shows once it is enabled online.
+        Restart();
+        Host.InternetReachability = NetworkReachability.NotReachable;
+        game = Restart();
+        Host.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Assert.Null(game.Find("CrossPromotionAd"));
+        ambient = game.Find("CrossPromotionAmbient");
+        ambient.SetActive(false);
+        ambient.SetActive(true);
+        Assert.NotNull(game.Find("CrossPromotionAd"));
     }
 
     [Fact]

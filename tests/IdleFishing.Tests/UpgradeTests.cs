@@ -109,6 +109,14 @@ public class UpgradeTests : GameTest
         Assert.True(Buy("Bait"));
         Assert.Equal("Bait 2 of 10", CellText("Bait", "UpgradeDescription"));
         Assert.True(UpgradesManager.Instance.GetTargetEarningsPerFish() > perFish);
+
+        // The last bait level is charged at its own price.
+        SaveDataManager.SetInt("upgrade_level_", UpgradeId.BAIT.ToString(), 8);
+        StartWithCash(100000000).Press("UpgradesTabButton");
+        Assert.True(Buy("Bait"));
+        Core.BigInteger cash = Kitty.Instance.GetCashAmount();
+        Assert.True(Buy("Bait"));
+        Assert.Equal(UpgradesManager.Instance.GetUpgradeCost(UpgradeId.BAIT, 9), cash - Kitty.Instance.GetCashAmount());
     }
 
     [Fact]

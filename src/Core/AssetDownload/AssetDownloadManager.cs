@@ -63,7 +63,7 @@ namespace Core.AssetDownload
                     // Stored before the time limit is checked. A bundle that arrives late still
                     // reports an error here, but the next fetch of the same URL and version finds
                     // it in the table.
-                    m_bundleLookup.Add(URLWithVersionNumber(bundleURL, version), assetBundle);
+                    m_bundleLookup[URLWithVersionNumber(bundleURL, version)] = assetBundle;
 
                     // Only the wait on the request counts toward timeLimit, not the wait for
                     // Caching.ready.
@@ -141,7 +141,7 @@ namespace Core.AssetDownload
                 else 
                 {
                     var assetBundle = www.assetBundle;
-                    m_bundleLookup.Add(URLWithVersionNumber(bundleURL, version), assetBundle);
+                    m_bundleLookup[URLWithVersionNumber(bundleURL, version)] = assetBundle;
 
                     if (timeElapsed < timeLimit)
                     {

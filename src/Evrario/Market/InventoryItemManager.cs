@@ -70,12 +70,14 @@ namespace Evrario.Market
 
         void HandleNewPlayer(LanneVik.Player player)
         {
+            m_clientNonConsumablePurchases.Clear();
             m_inventoryServer.GetInventoryItems();
             m_inventoryServer.GetInventory();
         }
 
         void HandleSwappedAccount(LanneVik.Player player)
         {
+            m_clientNonConsumablePurchases.Clear();
             m_inventoryServer.GetInventoryItems();
             m_inventoryServer.GetInventory();
         }
