@@ -54,7 +54,7 @@ public class BoostCell : BaseBehaviour
 
     public void OnPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
         AdsManager ads = MonoSingleton<AdsManager>.Instance;
         if (!ads.GetAdsEnabled())
         {

@@ -156,7 +156,7 @@ public class BoostScrollView : BaseBehaviour
         // Whole seconds, e.g. 90500 ms gives 90.
         int elapsedSeconds = (int)(GetElapsedTime() / 1000);
         // Walks BoostId values 0 to 5; saved keys use each value's enum name.
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < (int)BoostId.NUM_OF; i++)
         {
             int lastRemainingTime = SaveDataManager.GetInt("power_up_time_remain_", ((BoostId)i).ToString(), 0);
             int startTime         = SaveDataManager.GetInt("power_up_start_time_", ((BoostId)i).ToString(), 0);
@@ -217,7 +217,7 @@ public class BoostScrollView : BaseBehaviour
     /// </summary>
     private void SaveRemainingPowerupTime()
     {
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < (int)BoostId.NUM_OF; i++)
         {
             SaveDataManager.SetInt("power_up_time_remain_", ((BoostId)i).ToString(), 0);
             SaveDataManager.SetInt("power_up_start_time_", ((BoostId)i).ToString(), 0);

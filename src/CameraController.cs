@@ -23,7 +23,7 @@ public class CameraController : BaseBehaviour
     private int m_numFishermen;
     private float m_startOrthosize;
     private float m_currentOrthosize;
-    private float m_endOrthographic = 6.4f;
+    private float m_endOrthographic = END_ORTHAGRAPHIC;
     private bool m_doingCameraTransition;
     private int m_taps;
 
@@ -67,7 +67,7 @@ public class CameraController : BaseBehaviour
             // Size grows linearly up to 25 fishermen, and Mathf.Lerp clamps it beyond that. For
             // example, 10 fishermen on a normal screen give 5 + 1.4 * 0.4 = 5.56.
             float startSize = m_currentOrthosize;
-            float endSize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, m_numFishermen / 25f);
+            float endSize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, m_numFishermen / (float)FishermenManager.FISHERMAN_NUMBER);
 
             // Updated immediately, so tap zoom uses the new base size once the transition ends.
             m_currentOrthosize = endSize;
@@ -79,7 +79,7 @@ public class CameraController : BaseBehaviour
     {
         yield return new WaitForSeconds(0.1f);
         int numFishermen = FishermenManager.Instance.GetNumFishermen();
-        m_currentOrthosize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, (numFishermen / 25f));
+        m_currentOrthosize = Mathf.Lerp(m_startOrthosize, m_endOrthographic, (numFishermen / (float)FishermenManager.FISHERMAN_NUMBER));
         Camera.main.orthographicSize = m_currentOrthosize;
     }
 

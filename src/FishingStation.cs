@@ -287,7 +287,7 @@ public class FishingStation : BaseBehaviour
         {
             PreFish();
 
-            AudioManager.Instance.PlayOneShot(AudioClips.NET_DOWN, 2, 1f);
+            AudioManager.Instance.PlayOneShot(AudioClips.NET_DOWN, AudioChannels.CHANNEL_SFX, 1f);
 
             yield return new WaitForSeconds(m_delay);
 
@@ -300,7 +300,7 @@ public class FishingStation : BaseBehaviour
             m_animLengthDelay = GetAnimLength();
             m_animLengthDelay += ANIM_DELAY_EXTRA;
 
-            AudioManager.Instance.PlayOneShot(AudioClips.NET_UP, 2, 1f);
+            AudioManager.Instance.PlayOneShot(AudioClips.NET_UP, AudioChannels.CHANNEL_SFX, 1f);
 
             yield return new WaitForSeconds(m_animLengthDelay);
         }

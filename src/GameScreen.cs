@@ -33,7 +33,7 @@ public class GameScreen : UI.Screen
         
     public void OnRestorePurchasesPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
 
         // When offline, the no-connection popup is shown instead of contacting the store.
         if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable)
@@ -48,7 +48,7 @@ public class GameScreen : UI.Screen
 
     public void OnNoAdsPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
 
         if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable)
         {
@@ -63,7 +63,7 @@ public class GameScreen : UI.Screen
 
     public void OnFeedbackPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
         Core.Utils.RatePopUp.LeaveFeedback();
     }
 
@@ -81,19 +81,19 @@ public class GameScreen : UI.Screen
 
     public void OnSettingsPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
         m_settings.SetActive(true);
     }
 
     public void OnCloseSettingsPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_NEGATIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_NEGATIVE, AudioChannels.CHANNEL_SFX, 1f);
         m_settings.SetActive(false);
     }
 
     public void OnMissionsPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.CHECKLIST_PRESSED, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.CHECKLIST_PRESSED, AudioChannels.CHANNEL_SFX, 1f);
         PopupBase.ShowPopup<MissionsPopup>("Prefabs/Popups/MissionsPopup");
     }
 }

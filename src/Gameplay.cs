@@ -39,7 +39,7 @@ public class Gameplay : BaseBehaviour
         base.Start();
 
         // Start the background music
-        AudioManager.Instance.Play(AudioClips.MUSIC, 1, 0, true, true);
+        AudioManager.Instance.Play(AudioClips.MUSIC, AudioChannels.CHANNEL_MUSIC, 0, true, true);
 
         SlowDeviceCheck.StartCheck();
     }

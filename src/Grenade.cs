@@ -75,13 +75,13 @@ public class Grenade : BaseBoost
 
 		// Spawns at most 5 fish per frame. For example, numFish = 12 spawns 5, 5 and 2 over three
 		// frames, and numFish = 0 spawns nothing.
-		int numFish = 5;
-		for (int i = 0; i < boosterSettings.numFish; i += numFish)
+		int batchSize = 5;
+		for (int i = 0; i < boosterSettings.numFish; i += batchSize)
 		{
-			numFish = Mathf.Min(numFish, boosterSettings.numFish - i);
-			for (int j = 0; j < numFish; j++)
+			batchSize = Mathf.Min(batchSize, boosterSettings.numFish - i);
+			for (int j = 0; j < batchSize; j++)
 			{
-				FishManager.Instance.SpawnRandomFish(40, "BoatLine1", transform, SeaObject.Direction.NONE);
+				FishManager.Instance.SpawnRandomFish(FishManager.MAX_BAIT_LEVEL, FishManager.BOATLINE1, transform, SeaObject.Direction.NONE);
 			}
 
 			yield return null;

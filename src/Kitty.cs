@@ -259,7 +259,7 @@ public class Kitty : MonoSingleton<Kitty>
                 }
             }
             // The suffix is drawn at 75% of the font size through a rich-text size tag.
-            fontSize = fontSize * .75f;
+            fontSize = fontSize * FONT_SIZE_PERCENT;
             if (denominatorAdjuster < m_denominators.Length)
             {
                 if (formatString)
@@ -390,7 +390,7 @@ public class Kitty : MonoSingleton<Kitty>
         // is kept so SpendAmount can stop it.
         m_coinAnim = StartCoroutine(CountUpCoins(amount, false, animDelay));
 
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.KITTY_TO_CASH, 2, 1);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.KITTY_TO_CASH, AudioChannels.CHANNEL_SFX, 1);
 
         m_cashUIKittyAmount.text = "$" + GetStringAmount(amount, m_cashUIKittyAmount.fontSize);
         m_cashUIKittyAmount.gameObject.SetActive(true);

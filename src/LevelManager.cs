@@ -169,13 +169,13 @@ public class LevelManager : MonoSingleton<LevelManager>
 
     void LevelUp()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.LEVEL_UP, 2, 1);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.LEVEL_UP, AudioChannels.CHANNEL_SFX, 1);
         IdleFishingGameSettings settings = IdleFishingGameSettingsManager.Instance.GetGameSettings();
 
         if (settings.gameplaySettings.cashToAwardAfterLevelUp > 0)
         {
             // This passes through AddToCash, so the purchased multiplier applies to the reward.
-            MonoSingleton<Kitty>.Instance.AddToCash((ulong)settings.gameplaySettings.cashToAwardAfterLevelUp, 0);
+            MonoSingleton<Kitty>.Instance.AddToCash(settings.gameplaySettings.cashToAwardAfterLevelUp, 0);
         }
 
         CalculateXPAmounts();

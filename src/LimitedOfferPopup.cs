@@ -83,7 +83,7 @@ public class LimitedOfferPopup : PopupBase
     {
         // The reward is granted only in the callback, after the interstitial.
         AdsManager.Instance.TryToShowInterstitial("flying_offer", OnInterstitialFinished);
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
     }
 
     public void OnDoublePressed()
@@ -104,7 +104,7 @@ public class LimitedOfferPopup : PopupBase
             popup.Init("PopupNoConnection.NoAdToShow");
         }
 
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
     }
 
     private void OnRewardAdFinished(AdsManager.VideoResult result)
@@ -178,7 +178,7 @@ public class LimitedOfferPopup : PopupBase
         {
             for (int j = 0; j < fishWaveSize; j++)
             {
-                MonoSingleton<FishManager>.Instance.SpawnRandomFish( baitLevel, "BoatLine1", MonoSingleton<FishManager>.Instance.transform);
+                MonoSingleton<FishManager>.Instance.SpawnRandomFish( baitLevel, FishManager.BOATLINE1, MonoSingleton<FishManager>.Instance.transform);
                 yield return new WaitForSeconds(UnityEngine.Random.Range(0, FISH_WAVE_DELAY));
             }
 

@@ -125,7 +125,7 @@ public class MissionCell : MonoBehaviour
         // by the last Configure. Configure then redraws the cell for the reset quest.
         SendMissionCompleteAnalytic();
         MonoSingleton<Kitty>.Instance.AddToKitty(m_reward);
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
         QuestSystem.Instance.ResetQuest(m_quest);
         Configure(m_quest);
     }

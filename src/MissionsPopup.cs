@@ -23,7 +23,7 @@ public class MissionsPopup : PopupBase
 
     public void OnClosePressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_NEGATIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_NEGATIVE, AudioChannels.CHANNEL_SFX, 1f);
         Close();
     }
 }

@@ -38,7 +38,7 @@ public class MoneyEarnedPopup : PopupBase
 
     public void OnCollectPressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
         Collect("none", 1);
     }
 
@@ -57,7 +57,7 @@ public class MoneyEarnedPopup : PopupBase
     /// </summary>
     public void OnClosePressed()
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_NEGATIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_NEGATIVE, AudioChannels.CHANNEL_SFX, 1f);
         Close();
     }
 
@@ -68,7 +68,7 @@ public class MoneyEarnedPopup : PopupBase
     /// </summary>
     private void WatchVideo(string location, int multiplier)
     {
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+        MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
         AdsManager ads = MonoSingleton<AdsManager>.Instance;
         if (ads.CanShowUserRequestedAd(location))
         {

@@ -54,7 +54,7 @@ public class Nuke : BaseBoost
         // take 30 frames.
         while (count < boosterSettings.numFish)
         {
-            seaObject = FishManager.Instance.SpawnFishermenFish(1f, "BoatLine4", null, SeaObject.Direction.NONE);
+            seaObject = FishManager.Instance.SpawnFishermenFish(1f, FishManager.BOATLINE4, null, SeaObject.Direction.NONE);
             seaObject.transform.position = m_position;
             seaObject.transform.localScale = Vector3.one * m_scale;
             yield return null;

@@ -17,7 +17,7 @@ using LanneVik;
 using System;
 
 /// <summary>
-/// Entity 35 : Popup Piggy Bank : Class that handles the sale of the Piggy Bank
+/// Popup Piggy Bank : Class that handles the sale of the Piggy Bank
 /// </summary>
 public class PopupPiggyBank : PopupBase
 {

@@ -172,7 +172,7 @@ public class PrestigeCell : BaseBehaviour
             Kitty.Instance.SpendAmount(m_cost);
 
             m_cost = UpgradesManager.Instance.GetUpgradeCost(m_upgradeId);
-            AudioManager.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2);
+            AudioManager.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX);
 
             HapticFeedbackManager.MEDIUM_IMPACT_HAPTIC.Trigger();
 

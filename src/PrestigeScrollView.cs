@@ -65,8 +65,8 @@ public class PrestigeScrollView : BaseBehaviour
 
         var cashAmount = MonoSingleton<Kitty>.Instance.GetCashAmount();
 
-        // Clears the attention wiggle on tab 2 each time the list is rebuilt.
-        GameEvents.SendTabWiggleEvent(2, false);
+        // Clears the attention wiggle on the prestige tab each time the list is rebuilt.
+        GameEvents.SendTabWiggleEvent(TabController.TAB_PRESTIGE, false);
 
         for(int i = 0; i < m_prestiges.Count; i++)
         {

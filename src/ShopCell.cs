@@ -91,7 +91,7 @@ public class ShopCell : BaseBehaviour
         }
         else
         {
-            AudioManager.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2);
+            AudioManager.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX);
             ProductManager.Instance.BuyProduct(m_product, OnPurchasedProduct);
         }
     }

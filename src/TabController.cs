@@ -98,7 +98,7 @@ public class TabController : BaseBehaviour
         m_tabs[tab].StopWiggle();
 
         if (!silent)
-            AudioManager.Instance.Play(AudioClips.BUTTON_POSITIVE, 2);
+            AudioManager.Instance.Play(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX);
 
         // If boost tab then lets also show boost cells incase they're hidden
         if (tab == TAB_BOOST)
@@ -131,7 +131,7 @@ public class TabController : BaseBehaviour
 
     public void ShowFishingTab()
     {
-        // Index 1 is TAB_UPGRADES. This path skips the FTUE check and plays no sound.
-        SetTab(1, true);
+        // This path skips the FTUE check and plays no sound.
+        SetTab(TAB_UPGRADES, true);
     }
 }

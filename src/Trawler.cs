@@ -19,12 +19,12 @@ public class Trawler : BaseBoost
 
 	private UIAnimator m_trawlerAnimator;
 
-    protected override void HandleBoostActivated(BoostScriptable upgrade, bool active)
+    protected override void HandleBoostActivated(BoostScriptable boost, bool active)
     {        
         //only show if pass condition
-        if (upgrade.boostId == BoostId.TRAWLER && active)
+        if (boost.boostId == BoostId.TRAWLER && active)
         {
-            AudioManager.Instance.Play(AudioClips.TRAWLER, 2);
+            AudioManager.Instance.Play(AudioClips.TRAWLER, AudioChannels.CHANNEL_SFX);
             m_trawlerAnimator = Instantiate(m_trawlerPrefab);
 			Canvas canvas = ScreenManager.Instance.GetCanvas();
 			m_trawlerAnimator.PlayAnimation(ANIM_TRAWL);

@@ -114,7 +114,7 @@ public partial class UpgradeCell : VariableKittyCell
 
             if (canAfford)
             {
-                GameEvents.SendTabWiggleEvent(1, true);
+                GameEvents.SendTabWiggleEvent(TabController.TAB_UPGRADES, true);
             }
         }
     }
@@ -203,13 +203,11 @@ public partial class UpgradeCell : VariableKittyCell
             m_animator.PlayAnimation(m_animation);
         }
 
-        string kittyAmount = MonoSingleton<Kitty>.Instance.GetStringAmount(m_cost, m_costUI.fontSize);
-
-        m_costUI.text = "$" + kittyAmount;
+        m_costUI.text = "$" + MonoSingleton<Kitty>.Instance.GetStringAmount(m_cost, m_costUI.fontSize);
 
         if (canAfford && m_started)
         {
-            GameEvents.SendTabWiggleEvent(1, true);
+            GameEvents.SendTabWiggleEvent(TabController.TAB_UPGRADES, true);
         }
 
         // A crew member at level 0 shows Unlock or Locked in place of a level number. This
@@ -295,7 +293,7 @@ public partial class UpgradeCell : VariableKittyCell
         // listeners react.
         Reconfigure();
 
-        GameEvents.SendTabWiggleEvent(1, false);
+        GameEvents.SendTabWiggleEvent(TabController.TAB_UPGRADES, false);
         GameEvents.SendUpgradePurchasedEvent(m_upgradeId);
 
         List<Dispatcher.Param> parameters = new List<Dispatcher.Param>();

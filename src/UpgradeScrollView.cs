@@ -38,14 +38,12 @@ public class UpgradeScrollView : BaseBehaviour
         }
         m_cells.Clear();
 
-        GameEvents.SendTabWiggleEvent(1, false);
+        GameEvents.SendTabWiggleEvent(TabController.TAB_UPGRADES, false);
         Core.BigInteger cashAmount = Kitty.Instance.GetCashAmount();
         for (int i = 0; i < m_upgrades.Count; i++)
         {
             UpgradeId upgradeId = m_upgrades[i].upgradeId;
-            UpgradeCell cell = null;
-
-            cell = Instantiate(m_cellPrefab, m_content, false);            
+            UpgradeCell cell = Instantiate(m_cellPrefab, m_content, false);            
             m_cells.Add(cell);
             cell.Configure(upgradeId);
             cell.transform.SetParent(m_content, false);

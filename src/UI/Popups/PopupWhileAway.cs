@@ -101,7 +101,7 @@ namespace UI.Popups
 
         public void OnCollectPressed()
         {
-            MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+            MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
             Collect(1);
         }
 
@@ -110,7 +110,7 @@ namespace UI.Popups
         /// </summary>
         public void OnDoublePressed()
         {
-            MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, 2, 1f);
+            MonoSingleton<AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE, AudioChannels.CHANNEL_SFX, 1f);
             AdsManager ads = MonoSingleton<AdsManager>.Instance;
             if (ads.CanShowUserRequestedAd(AdLocations.LOCATION_DOUBLE_WHILE_AWAY))
             {
