@@ -27,8 +27,7 @@ public class AutoTap : BaseBoost
             m_timer += Time.deltaTime;
             IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.AutoTapSettings autoTapSettings =
                 (IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.AutoTapSettings)m_boost.GetPowerUpSetting();
-            float rate = autoTapSettings.tapRate;
-            if (m_timer > rate)
+            if (m_timer > autoTapSettings.tapRate)
             {
                 m_gameplay.OnScreenPressed();
                 // The reset drops any overshoot past the rate, so taps drift slightly later than

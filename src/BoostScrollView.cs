@@ -139,8 +139,7 @@ public class BoostScrollView : BaseBehaviour
         {
             lastSuspendTimeStamp = Date.GetEpochTimeMills();
         }
-        long elapsedTime = Date.GetEpochTimeMills() - lastSuspendTimeStamp;
-        return elapsedTime;
+        return Date.GetEpochTimeMills() - lastSuspendTimeStamp;
     }
 
     /// <summary>
@@ -189,7 +188,6 @@ public class BoostScrollView : BaseBehaviour
     public long GetTimeAwayForOfflineEarning(BoostId boost)
     {
         IdleFishingGameSettings gameSettings = IdleFishingGameSettingsManager.Instance.GetGameSettings();
-        long minOffTime=  gameSettings.whileYouAreAwayTimes.minTime;
         long maxOffTime=  gameSettings.whileYouAreAwayTimes.maxTime;
         
 
@@ -201,7 +199,6 @@ public class BoostScrollView : BaseBehaviour
         }
 
         long remainingTime = SaveDataManager.GetInt("power_up_time_remain_", boost.ToString(), 0) * 1000;
-        long startTime     = SaveDataManager.GetInt("power_up_start_time_", boost.ToString(), 0) * 1000;
         long timeLeft      = remainingTime - timeOffInMilliseconds;
 
         if (timeLeft <= 0)
@@ -233,14 +230,12 @@ public class BoostScrollView : BaseBehaviour
 
     public int GetRemainingPowerUpTime(BoostScriptable boost)
     {
-        int lastRemainingTime = SaveDataManager.GetInt("power_up_time_remain_", boost.boostId.ToString(), 0);
-        return lastRemainingTime;
+        return SaveDataManager.GetInt("power_up_time_remain_", boost.boostId.ToString(), 0);
     }
 
     public int GetRemainingPowerUpTime(BoostId boost)
     {
-        int lastRemainingTime = SaveDataManager.GetInt("power_up_time_remain_", boost.ToString(), 0);
-        return lastRemainingTime;
+        return SaveDataManager.GetInt("power_up_time_remain_", boost.ToString(), 0);
     }
 
     /// <summary>

@@ -23,8 +23,7 @@ public static class Compression
         // StreamReader detects a byte-order mark and otherwise reads UTF-8, matching the encoding
         // CompressStringGZip writes.
         StreamReader reader = new StreamReader(compressedStream);
-        var data = reader.ReadToEnd();
-        return data;
+        return reader.ReadToEnd();
     }
 
     /// <summary>
@@ -44,7 +43,6 @@ public static class Compression
         }
         // ToArray must come after the using block, or the gzip trailer is not yet written and the
         // output cannot be decompressed.
-        string decmm = Convert.ToBase64String(outMemoryStream.ToArray());
-        return decmm;
+        return Convert.ToBase64String(outMemoryStream.ToArray());
     }
 }

@@ -70,8 +70,7 @@ public class CrossPromotionAmbient : BaseBehaviour
 		}
 		// Hidden first so the ad stays hidden whenever a check below fails.
 		m_crossPromotion.Hide();
-		bool flag2 = Application.internetReachability != NetworkReachability.NotReachable;
-		if (flag2)
+		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			CrossPromotionLocation locationSettings = MonoSingleton<CrossPromotionManager>.Instance.GetLocationSettings(m_crossPromoLocation);
 			if (locationSettings != null && locationSettings.CanShow() && locationSettings.CanShow_BootsBetween() && locationSettings.CanShow_TimeBefore())

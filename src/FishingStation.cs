@@ -333,8 +333,7 @@ public class FishingStation : BaseBehaviour
                 return m_fisherman.GetCurrentAnimationLenght();
 
             default:
-                var aInfo = m_uiAnimator.GetAnimator().GetCurrentAnimatorStateInfo(0);
-                return aInfo.length;
+                return m_uiAnimator.GetAnimator().GetCurrentAnimatorStateInfo(0).length;
         }
     }
 

@@ -197,8 +197,7 @@ public class Kitty : MonoSingleton<Kitty>
 
     void SetKittyString(BigInteger amount)
     {
-        string str = GetStringAmount(amount, m_kittyAmountUI.fontSize);
-        m_kittyAmountUI.text = "$" + str;
+        m_kittyAmountUI.text = "$" + GetStringAmount(amount, m_kittyAmountUI.fontSize);
     }
 
     void SetCashString(BigInteger amount)

@@ -59,8 +59,8 @@ public class SeaObjectFish : SeaObject
 
         // Reward lies between the lower and upper percent of target earnings. E.g. target 1000,
         // bounds 50 and 150, percent 91: 500 + 1000*91/100 = 1410.
-        BigInteger lowerPercent = (BigInteger)gameSettings.gameplaySettings.baitSettings.baitLowerPercent * targetValue / 100;
-        BigInteger upperPercent = (BigInteger)gameSettings.gameplaySettings.baitSettings.baitUpperPercent * targetValue / 100;
+        BigInteger lowerPercent = gameSettings.gameplaySettings.baitSettings.baitLowerPercent * targetValue / 100;
+        BigInteger upperPercent = gameSettings.gameplaySettings.baitSettings.baitUpperPercent * targetValue / 100;
 
         // Get the percentage the fish should be within the range of the two percentages
         BigInteger percentage = ((upperPercent - lowerPercent) * percentToCalculate) / 100;       
@@ -96,6 +96,6 @@ public class SeaObjectFish : SeaObject
         MoneyEarned.Spawn(m_reward, transform.position);
         // m_reward is overwritten with the doubled value, so GetRewardAmount returns the doubled
         // amount after payout.
-        Kitty.Instance.AddToKitty(m_reward = m_reward * ((BigInteger)DoubleValue.GetValue()));
+        Kitty.Instance.AddToKitty(m_reward = m_reward * DoubleValue.GetValue());
     }
 }

@@ -228,8 +228,7 @@ public partial class UpgradeCell : VariableKittyCell
     {
         if (group == GroupType.FISHERMAN)
         {
-            Sprite sprite = MonoSingleton<FishermenManager>.Instance.GetFishermanAvatar(m_upgradeId);
-            m_cellImage.sprite = sprite;
+            m_cellImage.sprite = MonoSingleton<FishermenManager>.Instance.GetFishermanAvatar(m_upgradeId);
         }
         else if (m_upgradeId == UpgradeId.BAIT)
         {

@@ -34,7 +34,7 @@ public class UpgradesManager : MonoSingleton<UpgradesManager>, UpgradesServer.ID
                 // Running product across fishermen in id order, each using its level-0 multiplier
                 // kept to one decimal. Integer division truncates at every step. Example: 20 with
                 // multiplier 1.5 gives 20 × 15 / 10 = 30.
-                value = value * (Core.BigInteger) (int) (upgradeData.serverData.upgradeLevels[0].parameters.fishermenEarningsMultiplier * 10f) / (Core.BigInteger) 10;
+                value = value * (int) (upgradeData.serverData.upgradeLevels[0].parameters.fishermenEarningsMultiplier * 10f) / 10;
                 m_precalculatedValues[i] = value;
             }
 
@@ -238,9 +238,7 @@ public class UpgradesManager : MonoSingleton<UpgradesManager>, UpgradesServer.ID
             // level + 1 so the sum covers every level up to the current one. Example: level 2,
             // linear, gives sum 3 and cost multiplier × (3 × levelUpCost + initialCost).
             Core.BigInteger sum = GetFishermanUpgradeSumatory(level + 1);
-            Core.BigInteger cost = multiplier * (levelUpCost * sum + initialCost);
-
-            return cost;
+            return multiplier * (levelUpCost * sum + initialCost);
         }
         else if(upgradeData.scriptableData.upgradeId == UpgradeId.BAIT)
         {
@@ -275,8 +273,7 @@ public class UpgradesManager : MonoSingleton<UpgradesManager>, UpgradesServer.ID
             Core.BigInteger fisherman24Cost = GetUpgradeCost(UpgradeId.FISHERMAN24);
             // Multiplying before dividing by the same power of ten keeps precision in integer
             // arithmetic. Example above: FISHERMAN24 cost × 1234 × rodCostMultiple / 100.
-            var adjusted = fisherman24Cost * mantissa * rodCostMultiple / mantissaDivisor;
-            return adjusted;
+            return fisherman24Cost * mantissa * rodCostMultiple / mantissaDivisor;
         }
 
         return 0;

@@ -146,7 +146,7 @@ public class XPBar : UI.Screen
         int maxXPBarVal = XPManager.Instance.GetNextLevelXPForLevel(); //currentLevel + 1 ...
         // The fill clip's normalized time is the fraction of this level's target, e.g. 30 of 120
         // XP seeks to 0.25.
-        float normalisedXP = (float)XPManager.Instance.GetXP() / (float)maxXPBarVal;
+        float normalisedXP = (float)XPManager.Instance.GetXP() / maxXPBarVal;
 
         m_barAnim.Play(ANIM_XPBAR0TO100PERCENT, 0, normalisedXP);
     }
@@ -451,9 +451,8 @@ public class XPBar : UI.Screen
     //tooltip
     protected void UpdateToolTip()
     {
-        int XPNeeded = 0;
         // XP still needed to fill the bar, inserted into the localised "XPBar.ToolTipText" format.
-        XPNeeded = m_barMax - ((int)m_barValue);
+        int XPNeeded = m_barMax - ((int)m_barValue);
         m_xpBarText.text = string.Format(TextManager.Get("XPBar.ToolTipText"), XPNeeded.ToString());
     }
 

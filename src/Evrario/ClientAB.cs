@@ -113,14 +113,12 @@ namespace Evrario
 		private bool HasAlreadyBeenGivenAGroup()
 		{
 			string groupName = SaveDataManager.GetString("AB_GROUP", string.Empty);
-			bool hasGroupName = !string.IsNullOrEmpty(groupName) && m_groups.Exists(group => group.m_name == groupName);
-			return hasGroupName;
+			return !string.IsNullOrEmpty(groupName) && m_groups.Exists(group => group.m_name == groupName);
 		}
 		
 		public string GetCurrentGroupID()
 		{
-			string group = m_currentGroup.m_name;
-			return group;
+			return m_currentGroup.m_name;
 		}
 
 		public Group GetCurrentGroup()

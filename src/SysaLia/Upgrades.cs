@@ -23,9 +23,8 @@ namespace SysaLia
             // Options must write their args before the request is queued, because QueueRequest
             // takes the request as it stands at that moment.
             options.UpdateArgs(request.requestData.args);
-            var requestGroup = options.requestGroupId;
 
-            MonoSingleton<Server>.Instance.QueueRequest(request, requestGroup, errorCallback, successCallback, cacheCallback, options.cacheTimeOut);
+            MonoSingleton<Server>.Instance.QueueRequest(request, options.requestGroupId, errorCallback, successCallback, cacheCallback, options.cacheTimeOut);
         }
     }
 }

@@ -80,9 +80,8 @@ namespace SysaLia
             };
 
             requestOptions.UpdateArgs(request.requestData.args);
-            var requestGroup = requestOptions.requestGroupId;
 
-            MonoSingleton<Server>.Instance.QueueRequest(request, requestGroup, errorCallback, successCallback, cacheCallback, requestOptions.cacheTimeOut);
+            MonoSingleton<Server>.Instance.QueueRequest(request, requestOptions.requestGroupId, errorCallback, successCallback, cacheCallback, requestOptions.cacheTimeOut);
         }
         #endregion
 
@@ -178,9 +177,8 @@ namespace SysaLia
             };
 
             requestOptions.UpdateArgs(request.requestData.args);
-            var requestGroup = requestOptions.requestGroupId;
 
-            MonoSingleton<Server>.Instance.QueueRequest(request, requestGroup, errorCallback, successCallback, cacheCallback, requestOptions.cacheTimeOut);
+            MonoSingleton<Server>.Instance.QueueRequest(request, requestOptions.requestGroupId, errorCallback, successCallback, cacheCallback, requestOptions.cacheTimeOut);
         }
         #endregion
 
@@ -229,9 +227,8 @@ namespace SysaLia
             };
 
             options.UpdateArgs(request.requestData.args);
-            var requestGroup = options.requestGroupId;
 
-            MonoSingleton<Server>.Instance.QueueRequest(request, requestGroup, errorCallback, successCallback);
+            MonoSingleton<Server>.Instance.QueueRequest(request, options.requestGroupId, errorCallback, successCallback);
         }
 
         #endregion

@@ -137,14 +137,12 @@ namespace UI
         {
             // Screen.width is an int, but dividing by the float resolution keeps the ratio
             // fractional.
-            float screenToCanvasRatio = UnityEngine.Screen.width / MonoSingleton<ScreenManager>.Instance.GetCanvasResolution().x;
-            return screenToCanvasRatio;
+            return UnityEngine.Screen.width / MonoSingleton<ScreenManager>.Instance.GetCanvasResolution().x;
         }
 
         private static float ScreenScalerY()
         {
-            float screenToCanvasRatio = UnityEngine.Screen.height / MonoSingleton<ScreenManager>.Instance.GetCanvasResolution().y;
-            return screenToCanvasRatio;
+            return UnityEngine.Screen.height / MonoSingleton<ScreenManager>.Instance.GetCanvasResolution().y;
         }
     }
 }
