@@ -25,7 +25,7 @@ public class BaseBoost : BaseBehaviour
         GameEvents.BoostActivated -= HandleBoostActivated;
     }
 
-    protected virtual void HandleBoostActivated(BoostScriptable upgrade, bool active)
+    protected virtual void HandleBoostActivated(BoostScriptable boost, bool active)
     {
     }
 

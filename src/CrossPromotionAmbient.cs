@@ -24,7 +24,7 @@ public class CrossPromotionAmbient : BaseBehaviour
 
 	public void PressedButton()
 	{
-		m_crossPromotion.PressedAdd();
+		m_crossPromotion.PressedAd();
 		string currentAdAnalyticName = m_crossPromotion.GetCurrentAdAnalyticName();
 		List<Dispatcher.Param> list = new List<Dispatcher.Param>();
 		list.Add(new Dispatcher.Param("name", currentAdAnalyticName));
@@ -46,7 +46,7 @@ public class CrossPromotionAmbient : BaseBehaviour
 	protected override void Start()
 	{
 		base.Start();
-		Init();
+		TryShowAd();
 		m_started = true;
 	}
 
@@ -58,11 +58,11 @@ public class CrossPromotionAmbient : BaseBehaviour
 		base.OnEnable();
 		if (m_started)
 		{
-			Init();
+			TryShowAd();
 		}
 	}
 
-	private void Init()
+	private void TryShowAd()
 	{
 		if (m_crossPromotion == null)
 		{

@@ -8,7 +8,7 @@ public class DoubleSpeed : BaseBoost
     /// </summary>
     private static float s_speed = 1;
 
-    private static float s_limiterOfferSpeed = 1;
+    private static float s_limitedOfferSpeed = 1;
 
     protected override void HandleBoostActivated(BoostScriptable boost, bool active)
     {
@@ -22,12 +22,12 @@ public class DoubleSpeed : BaseBoost
 
     public static float GetSpeed()
     {
-        return s_speed * s_limiterOfferSpeed;
+        return s_speed * s_limitedOfferSpeed;
     }
 
     public static void SetLimitedOfferSpeed(float speed)
     {
-        s_limiterOfferSpeed = speed;
+        s_limitedOfferSpeed = speed;
         GameEvents.SendSpeedChangedEvent();
     }
 }

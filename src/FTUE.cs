@@ -92,7 +92,7 @@ public class FTUE : MonoBehaviour
         m_collectButton.interactable = false;
         m_step = TutorialStep.TAP_THE_SEA;
 
-        ShowTapInsturction();
+        ShowTapInstruction();
 
         // Everything in m_hideObjects stays hidden until FinishTutorialCo re-enables it. Null
         // entries are skipped in both places.
@@ -119,7 +119,7 @@ public class FTUE : MonoBehaviour
     }
 
     //Step 2
-    private void ThirsStepPressCollect()
+    private void ThirdStepPressCollect()
     {
         // The collect button has been non-interactable since step 0.
         m_collectButton.interactable = true;
@@ -139,7 +139,7 @@ public class FTUE : MonoBehaviour
     }
 
     //Step 4
-    private void ForthStepPressUpgrade()
+    private void FifthStepPressUpgrade()
     {
         m_fishingScrollRect.horizontal = false;
         m_instructions.text = TextManager.Get("FTUE.StepPressUpgrade");
@@ -187,7 +187,7 @@ public class FTUE : MonoBehaviour
         Destroy(gameObject);
     }
 
-    private void ShowTapInsturction()
+    private void ShowTapInstruction()
     {
         m_instructions.text = TextManager.Get("FTUE.StepTap");
         m_handOnTheSeaGroup.SetActive(true);
@@ -235,7 +235,7 @@ public class FTUE : MonoBehaviour
                         Kitty.Instance.GetKittyAmount() >= UpgradesManager.Instance.GetUpgradeCost(UpgradeId.BAIT);
                     if (canAfford)
                     {
-                        s_currentInstance.ThirsStepPressCollect();
+                        s_currentInstance.ThirdStepPressCollect();
                     }
                     else
                     {
@@ -251,7 +251,7 @@ public class FTUE : MonoBehaviour
                 // here.
                 if (step == TutorialStep.PRESS_COLLECT)
                 {
-                    s_currentInstance.ForthStepPressUpgrade();
+                    s_currentInstance.FifthStepPressUpgrade();
                 }
                 break;
             //player has upgraded!
@@ -273,7 +273,7 @@ public class FTUE : MonoBehaviour
             m_timer -= Time.deltaTime;
             if (m_timer <= 0f)
             {
-                ShowTapInsturction();
+                ShowTapInstruction();
             }
         }
     }

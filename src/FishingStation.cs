@@ -406,7 +406,7 @@ public class FishingStation : BaseBehaviour
         // Without a fishContainer, fish go two levels above the fisherman container.
         Transform fish_container = fishContainer != null ? fishContainer : m_fishermanContainer.parent.parent;
 
-        SeaObjectFish fish = FishManager.Instance.SpawnFishermenFish(varietyRatio, m_sortingLayer, fish_container, SeaObject.Direction.NONE, m_fisherman.IsPlayer());
+        FishManager.Instance.SpawnFishermenFish(varietyRatio, m_sortingLayer, fish_container, SeaObject.Direction.NONE, m_fisherman.IsPlayer());
     }
 
     public void GetRevenues(bool big)

@@ -7,7 +7,7 @@ public class GameEvents
     public delegate void LimitedOfferEvent(FlyingSpecialOffer.OfferType offer);
 
     public delegate void BoolEvent(bool boolean);
-    public delegate void PowerUpActivatedEvent(BoostScriptable upgrade, bool active);
+    public delegate void PowerUpActivatedEvent(BoostScriptable boost, bool active);
     public delegate void UpgradePurchasedEvent(UpgradeId type);
     public delegate void WiggleEvent(int tabId, bool jiggle);
     public delegate void PrePauseEvent(bool pause);
@@ -36,13 +36,13 @@ public class GameEvents
     }
 
     public static event PowerUpActivatedEvent BoostActivated;
-    public static void SendPowerUpActivated(BoostScriptable upgrade, bool active)
+    public static void SendPowerUpActivated(BoostScriptable boost, bool active)
     {
-        BoostActivated?.Invoke(upgrade, active);
+        BoostActivated?.Invoke(boost, active);
     }
 
     public static event GenericEvent LevelUp;
-    public static void SendLevelUpEventEvent()
+    public static void SendLevelUpEvent()
     {
         LevelUp?.Invoke();
     }

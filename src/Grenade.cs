@@ -24,15 +24,15 @@ public class Grenade : BaseBoost
 
 	private UIAnimator m_grenadeAnimator;
 
-    protected override void HandleBoostActivated(BoostScriptable upgrade, bool active)
+    protected override void HandleBoostActivated(BoostScriptable boost, bool active)
     {
-        if (upgrade.boostId == BoostId.GRENADE && active)
+        if (boost.boostId == BoostId.GRENADE && active)
         {
-			StartCoroutine(StartDelay(upgrade));
+			StartCoroutine(StartDelay(boost));
         }
     }
 
-	private IEnumerator StartDelay(BoostScriptable upgrade)
+	private IEnumerator StartDelay(BoostScriptable boost)
 	{
 		yield return new WaitForSeconds(START_DELAY);
 
@@ -47,10 +47,10 @@ public class Grenade : BaseBoost
 			Destroy(m_grenadeAnimator.gameObject);
 		}, 0f, false);
 
-		StartCoroutine(Detonate(upgrade));
+		StartCoroutine(Detonate(boost));
 	}
 
-    private IEnumerator Detonate(BoostScriptable upgrade)
+    private IEnumerator Detonate(BoostScriptable boost)
     {
 		yield return new WaitForSeconds(SPLASH_DELAY);
 
@@ -62,7 +62,7 @@ public class Grenade : BaseBoost
 		AudioManager.Instance.PlayOneShot(AudioClips.GRENADE);
 
         IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.GrenadeSettings boosterSettings =
-            (IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.GrenadeSettings)upgrade.GetPowerUpSetting();
+            (IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.GrenadeSettings)boost.GetPowerUpSetting();
 
         BigInteger amount = PopupWhileAway.GetMoneyForTimeAway(boosterSettings.earningTime / 1000L);
 

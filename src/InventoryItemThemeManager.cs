@@ -209,7 +209,7 @@ public class InventoryItemThemeManager : MonoSingleton<InventoryItemThemeManager
     //grabs the current equid item accessor or default item accessor in its catagory
     public InventoryItemAccessor GetCurrentlyEquippeditemFromCatagory(string categoryCode)
     {
-        InventoryItemAccessor theReturnCategory = null;
+        InventoryItemAccessor accessor = null;
         if (m_saveData.m_currentTheme != null)
         {
             for (int i = 0; i < m_saveData.m_currentTheme.Count; i++)
@@ -217,17 +217,17 @@ public class InventoryItemThemeManager : MonoSingleton<InventoryItemThemeManager
                 if (m_saveData.m_currentTheme[i].catagory == categoryCode)
                 {
                     string itemID = m_saveData.m_currentTheme[i].itemID;
-                    theReturnCategory = GetItemInformation(itemID);
+                    accessor = GetItemInformation(itemID);
                 }
             }
         }
         
-        if (theReturnCategory == null)
+        if (accessor == null)
         {
-            theReturnCategory = GetDefaultAccessorsOfCategory(categoryCode);
+            accessor = GetDefaultAccessorsOfCategory(categoryCode);
         }
 
-        return theReturnCategory;
+        return accessor;
     }
 
     public bool DoesCatagoryExist(string catagory)
@@ -290,9 +290,9 @@ public class InventoryItemThemeManager : MonoSingleton<InventoryItemThemeManager
     }
 
     //returns a new ThemeObject
-	private ThemeObject CreateNewTheme(string catagoryName, string itemName)
+	private ThemeObject CreateNewTheme(string catagoryName, string clientID)
 	{
-        return new ThemeObject() { catagory = catagoryName, itemID = itemName };
+        return new ThemeObject() { catagory = catagoryName, itemID = clientID };
 	}
 
     //Delete the entire save data

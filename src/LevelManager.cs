@@ -129,7 +129,7 @@ public class LevelManager : MonoSingleton<LevelManager>
         if (nextLevel > 1)
         {
             MonoSingleton<MenuObserver>.Instance.FireTrigger(MenuObserver.Triggers.COMPLETED_CHALLENGE, nextLevel);
-            GameEvents.SendLevelUpEventEvent();
+            GameEvents.SendLevelUpEvent();
 
             Dispatcher.SendEvent("level_reached", "level", nextLevel);
         }

@@ -51,8 +51,8 @@ public class LimitedOfferPopup : PopupBase
             case FlyingSpecialOffer.OfferType.DOUBLE_SPEED:
                 // settings.doubleSpeed.time / 1000 is the number placed in the title; for example,
                 // 120000 shows 120.
-                long minutes = settings.doubleSpeed.time / 1000;
-                m_title.text = string.Format(TextManager.Get("LimitedOffer.DoubleSpeed"), minutes);
+                long seconds = settings.doubleSpeed.time / 1000;
+                m_title.text = string.Format(TextManager.Get("LimitedOffer.DoubleSpeed"), seconds);
                 m_icon.sprite = m_doubleSpeedSprite;
                 m_topButton.text = TextManager.Get("LimitedOffer.Times2Button");
                 m_bottomButton.text = TextManager.Get("LimitedOffer.Times4Button");
@@ -60,11 +60,11 @@ public class LimitedOfferPopup : PopupBase
             case FlyingSpecialOffer.OfferType.INSTANT_CASH:
                 int divider = 2;
                 // Earnings per second, never less than minValue.
-                BigInteger max = BigInteger.Max(MonoSingleton<FishermenManager>.Instance.GetTotalEarningsPerSecond(), settings.instantCash.minValue);
+                BigInteger earningsPerSecond = BigInteger.Max(MonoSingleton<FishermenManager>.Instance.GetTotalEarningsPerSecond(), settings.instantCash.minValue);
                 // Rate times offline seconds; for example, a rate of 50 with 60000 ms gives 3000.
                 // The title shows half of that (1500), matching the halving in Reward.
-                BigInteger interstitialReward = max * (settings.instantCash.interstitialOfflineTime / 1000);
-                BigInteger adReward = max * (settings.instantCash.rewardAdOfflineTime / 1000);
+                BigInteger interstitialReward = earningsPerSecond * (settings.instantCash.interstitialOfflineTime / 1000);
+                BigInteger adReward = earningsPerSecond * (settings.instantCash.rewardAdOfflineTime / 1000);
                 BigInteger muliply4Reward = settings.instantCash.rewardAdOfflineTime / settings.instantCash.interstitialOfflineTime * divider;
                 m_title.text = string.Format(TextManager.Get("LimitedOffer.InstantCash"), MonoSingleton<Kitty>.Instance.GetStringAmount(interstitialReward / divider, m_title.fontSize));
                 m_icon.sprite = m_instaCashSprite;
@@ -142,15 +142,15 @@ public class LimitedOfferPopup : PopupBase
                 MonoSingleton<CoroutineHelper>.Instance.StartCoroutine(DoubleSpeedCoroutine(speedMultiplier, offerTime));
                 break;
             case FlyingSpecialOffer.OfferType.INSTANT_CASH:
-                BigInteger max = BigInteger.Max(MonoSingleton<FishermenManager>.Instance.GetTotalEarningsPerSecond(), settings.instantCash.minValue);
+                BigInteger earningsPerSecond = BigInteger.Max(MonoSingleton<FishermenManager>.Instance.GetTotalEarningsPerSecond(), settings.instantCash.minValue);
                 BigInteger reward = 0;
                 if (premium)
                 {
-                    reward = max * (settings.instantCash.rewardAdOfflineTime / 1000);
+                    reward = earningsPerSecond * (settings.instantCash.rewardAdOfflineTime / 1000);
                 }
                 else
                 {
-                    reward = max * (settings.instantCash.interstitialOfflineTime / 1000);
+                    reward = earningsPerSecond * (settings.instantCash.interstitialOfflineTime / 1000);
                 }
                 // Halved to match the amount shown in the title.
                 reward /= 2;

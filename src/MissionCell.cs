@@ -47,10 +47,10 @@ public class MissionCell : MonoBehaviour
         string name = quest.Name;
         string description = string.Format(subQuest.Description, target.TargetValue);
 
-        BigInteger fishermenRewardPerMin = MonoSingleton<FishermenManager>.Instance.GetTotalEarningsPerSecond();
+        BigInteger earningsPerSecond = MonoSingleton<FishermenManager>.Instance.GetTotalEarningsPerSecond();
         // The reward is reward.Ammount minutes of total per-second earnings; for example, an
         // Ammount of 2 at 10 per second gives 1200.
-        BigInteger rewardAmmount = (reward.Ammount * 60 * fishermenRewardPerMin);
+        BigInteger rewardAmmount = (reward.Ammount * 60 * earningsPerSecond);
         // With no earnings yet, the configured minimum is paid instead.
         if(rewardAmmount <= 0)
         {

@@ -42,7 +42,7 @@ public class MoneyEarned : BaseBehaviour
 
         // The shown amount is multiplied by the current DoubleValue, so it matches what
         // SeaObjectFish adds to the kitty after the same multiplication.
-        amount *= ( BigInteger ) DoubleValue.GetValue();
+        amount *= DoubleValue.GetValue();
         m_amount.text = "+$" + Kitty.Instance.GetStringAmount(amount, m_amount.fontSize, true);
         // Scale is reset before the optional enlarge because pooled instances keep the scale from
         // their last use.

@@ -18,17 +18,17 @@ public class Nuke : BaseBoost
 
 	private UIAnimator m_nukeAnimator;
 
-    protected override void HandleBoostActivated(BoostScriptable upgrade, bool active)
+    protected override void HandleBoostActivated(BoostScriptable boost, bool active)
     {
-        if (upgrade.boostId == BoostId.NUKE && active)
+        if (boost.boostId == BoostId.NUKE && active)
         {
             // The sound plays immediately. The fish and the money follow NUKE_DELAY (2 s) later.
-            StartCoroutine(Detonate(upgrade));
+            StartCoroutine(Detonate(boost));
 			m_nuke.PlayAnimation(ANIM_NUKEBOMB);
         }
     }
 
-    private IEnumerator Detonate(BoostScriptable upgrade)
+    private IEnumerator Detonate(BoostScriptable boost)
     {
         // Play nuke shot sound
         AudioManager.Instance.PlayOneShot(AudioClips.NUKE);
@@ -36,7 +36,7 @@ public class Nuke : BaseBoost
         yield return new WaitForSeconds(NUKE_DELAY);
 
         IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.NukeSettings boosterSettings = 
-            (IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.NukeSettings)upgrade.GetPowerUpSetting();
+            (IdleFishingServerObjects.IdleFishingGameSettings.BoostSettings.NukeSettings)boost.GetPowerUpSetting();
 
         // earningTime is divided by 1000, giving the seconds of away-time earnings to award.
         BigInteger amount = PopupWhileAway.GetMoneyForTimeAway(boosterSettings.earningTime / 1000L);

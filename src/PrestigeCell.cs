@@ -65,10 +65,10 @@ public class PrestigeCell : BaseBehaviour
         // requirement exactly, not when it is above it.
         if (m_cost < 0)
         {
-            var fishCount = FishermenManager.Instance.GetNumFishermen();
-            var fishugsNeeded = upgradeLevel.parameters.fishermenNeeded;
+            var fishermenCount = FishermenManager.Instance.GetNumFishermen();
+            var fishermenNeeded = upgradeLevel.parameters.fishermenNeeded;
 
-            var hitTarget = fishCount == fishugsNeeded;
+            var hitTarget = fishermenCount == fishermenNeeded;
             if (hitTarget)
             {
                 var analyticsParams = new System.Collections.Generic.List<Dispatcher.Param>();
@@ -117,12 +117,12 @@ public class PrestigeCell : BaseBehaviour
 
         if (m_cost < 0)
         {
-            var fishCount = FishermenManager.Instance.GetNumFishermen();
-            var fishugsNeeded = upgradeLevel.parameters.fishermenNeeded;
+            var fishermenCount = FishermenManager.Instance.GetNumFishermen();
+            var fishermenNeeded = upgradeLevel.parameters.fishermenNeeded;
 
-            m_costText.text = string.Format(TextManager.Get("Prestige.Unlock"), fishugsNeeded);
+            m_costText.text = string.Format(TextManager.Get("Prestige.Unlock"), fishermenNeeded);
 
-            var canAfford = fishCount >= fishugsNeeded;
+            var canAfford = fishermenCount >= fishermenNeeded;
             var actionText = canAfford ? "Upgrades.Unlock" : "Upgrades.Locked";
 
             m_levelText.text = TextManager.Get(actionText);

@@ -81,7 +81,7 @@ public class SeaObject : BaseBehaviour
 
         // get a randomised upard
 
-        Vector3 upraord = Vector3.up + new Vector3( UnityEngine.Random.Range( minX, maxX), 0f, 0f );
+        Vector3 upward = Vector3.up + new Vector3( UnityEngine.Random.Range( minX, maxX), 0f, 0f );
 
         // fling that fish dawg
         float force = 0;
@@ -96,7 +96,7 @@ public class SeaObject : BaseBehaviour
             force = isPlayer ? UP_FORCE_PLAYER : UnityEngine.Random.Range( UP_FORCE_MIN, UP_FORCE_MAX );
         }
           
-        m_body.AddForce(upraord * force);
+        m_body.AddForce(upward * force);
 
         float torque = UnityEngine.Random.Range(minTorque, maxTorque);
         m_body.AddTorque(torque);

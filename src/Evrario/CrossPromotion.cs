@@ -72,7 +72,7 @@ namespace Evrario
         /// <summary>
         /// The player pressed the ad: opens its action link (the promoted app's store page).
         /// </summary>
-        public void PressedAdd()
+        public void PressedAd()
         {
             Application.OpenURL(m_currentAd.actionUrl);
         }

@@ -251,13 +251,13 @@ namespace SysaLia
             string m_gameEditionID;
             string m_gameEditionVersion;
 
-            public FBAuthOptions(string authPlayerId, string facebookId, string businessToken, string authToken, string isntallId, string locale, string gameId, string gameEditionId, string gameEditionversion)
+            public FBAuthOptions(string authPlayerId, string facebookId, string businessToken, string authToken, string installId, string locale, string gameId, string gameEditionId, string gameEditionversion)
             {
                 m_authPlayer = authPlayerId;
                 m_facebookID = facebookId;
                 m_businessToken = businessToken;
                 m_authToken = authToken;
-                m_installID = isntallId;
+                m_installID = installId;
                 m_locale = locale;
                 m_gameID = gameId;
                 m_gameEditionID = gameEditionId;
@@ -289,7 +289,7 @@ namespace SysaLia
         /// <summary>
         /// A null request group is passed here, where CreateUser passes string.Empty.
         /// </summary>
-        public static void FacebookaAuthenticate(FBAuthOptions options, System.Action<Hashtable> errorCallback, System.Action<ResponseObjectHandler> successCallback, System.Action<ResponseObjectHandler> cacheCallback = null)
+        public static void FacebookAuthenticate(FBAuthOptions options, System.Action<Hashtable> errorCallback, System.Action<ResponseObjectHandler> successCallback, System.Action<ResponseObjectHandler> cacheCallback = null)
         {
             Hashtable payload = options.GeneratePayload();
 

@@ -99,8 +99,8 @@ namespace UI
         public T LoadWidgetFromResources<T>(string prefabName) where T : BaseBehaviour
         {
             GameObject original = (Resources.Load("Prefabs/Widgets/" + prefabName) as GameObject);
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original, base.transform, false);
-            return gameObject.GetComponent<T>();
+            GameObject widget = UnityEngine.Object.Instantiate<GameObject>(original, base.transform, false);
+            return widget.GetComponent<T>();
         }
 
         public virtual void SendScreenEvent()

@@ -49,15 +49,15 @@ namespace UI
         {
             // Canvas units are converted to whole screen pixels by truncation. Example: a
             // 1080-pixel screen over a 1242-unit canvas maps x = -621 to -540 + 540 = 0.
-            int canvasWidth = CanvasSizeToScreenSizeX(width);
-            int canvasHeight = CanvasSizeToScreenSizeY(height);
+            int screenWidth = CanvasSizeToScreenSizeX(width);
+            int screenHeight = CanvasSizeToScreenSizeY(height);
             int screenOriginX = CanvasPositionToScreenPositionX(origin.x);
             int screenOriginY = CanvasPositionToScreenPositionY(origin.y);
             // RGB24 drops alpha, and the texture is built with mipmaps. The callback receives a
             // new Texture2D that nothing here destroys.
-            Texture2D snapshot = new Texture2D(canvasWidth, canvasHeight, TextureFormat.RGB24, true);
+            Texture2D snapshot = new Texture2D(screenWidth, screenHeight, TextureFormat.RGB24, true);
 
-            Rect readPixelsRectangle = new Rect(screenOriginX, screenOriginY, canvasWidth, canvasHeight);
+            Rect readPixelsRectangle = new Rect(screenOriginX, screenOriginY, screenWidth, screenHeight);
             // ReadPixels copies from whatever render target is active when this runs, so the
             // caller decides which frame's content is captured.
             snapshot.ReadPixels(readPixelsRectangle, 0, 0);

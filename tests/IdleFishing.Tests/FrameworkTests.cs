@@ -52,7 +52,7 @@ public class FrameworkTests : GameTest
         Assert.Equal(new[] { id, Player.GUEST_PLAYER, VendorId.get() }, new[] { player.objectID, player.playerType, player.vendorID });
 
         Users.UpdateUser(new Users.UpdateOptions(countryCode: "NO"), Error, Ok("update"));
-        Users.FacebookaAuthenticate(new Users.FBAuthOptions(id, "fb-1", "business", "code", "install", "nb-NO", "game", "edition", "1"), Error, Ok("facebook"));
+        Users.FacebookAuthenticate(new Users.FBAuthOptions(id, "fb-1", "business", "code", "install", "nb-NO", "game", "edition", "1"), Error, Ok("facebook"));
         game.Wait(0.1f);
         player = m_answer.GetHitFromIndex<Player>(0);
         Assert.Equal(new object[] { id, "NO", "fb-1", true }, new object[] { player.objectID, player.country, player.facebookId, player.facebookConnected });

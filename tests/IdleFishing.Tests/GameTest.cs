@@ -47,7 +47,7 @@ public abstract class GameTest : IDisposable
         const System.Reflection.BindingFlags STATIC = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         typeof(MoneyEarned).GetField("s_prefabPool", STATIC).SetValue(null, null);
         typeof(DoubleSpeed).GetField("s_speed", STATIC).SetValue(null, 1f);
-        typeof(DoubleSpeed).GetField("s_limiterOfferSpeed", STATIC).SetValue(null, 1f);
+        typeof(DoubleSpeed).GetField("s_limitedOfferSpeed", STATIC).SetValue(null, 1f);
         typeof(DoubleValue).GetField("s_value", STATIC).SetValue(null, 1UL);
     }
 

@@ -44,12 +44,12 @@ namespace Core.Audio
             return audioClips[i];
         }
 
-        public AudioClipReference GetClipFromName(string s)
+        public AudioClipReference GetClipFromName(string clipName)
         {
             for (int i = 0; i < audioClips.Count; i++)
             {
                 // With duplicate names the first match wins. No match returns a blank reference.
-                if (audioClips[i].name == s)
+                if (audioClips[i].name == clipName)
                 {
                     return audioClips[i];
                 }
@@ -95,9 +95,9 @@ namespace Core.Audio
         /// <summary>
         /// The index argument is not stored, so id stays -1.
         /// </summary>
-        public AudioClipReference(string s, int i)
+        public AudioClipReference(string clipName, int index)
         {
-            name = s;
+            name = clipName;
             isMain = true;
         }
     }

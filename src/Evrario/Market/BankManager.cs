@@ -32,7 +32,7 @@ namespace Evrario.Market
             int cost = product.GetCost();
             // Pending mutation delta, which may be negative for spends the server has not yet
             // accepted.
-            int currentBalance = MonoSingleton<MutationHistoryManager>.Instance.GetBankMutation(currencyCode);
+            int bankMutation = MonoSingleton<MutationHistoryManager>.Instance.GetBankMutation(currencyCode);
 
             // Add current server balance to the mutation history balance.
             int totalBalance = 0;
@@ -43,7 +43,7 @@ namespace Evrario.Market
 
             // Unlike GetCurrencyBalance, this sum is not clamped at zero. Example: server 100,
             // pending -30, cost 70 gives 70 >= 70, so the product is affordable.
-            if (totalBalance + currentBalance >= cost)
+            if (totalBalance + bankMutation >= cost)
             {
                 return true;
             }
@@ -120,13 +120,13 @@ namespace Evrario.Market
 
         public void GetCurrenciesSuccess(List<LanneVik.Currency> currencies)
         {
-            int currentServerBalance = 0;
+            int balance = 0;
 
             foreach (LanneVik.Currency currency in currencies)
             {
                 // Only the balance goes into each event, not the currency code.
-                currentServerBalance = MonoSingleton<BankManager>.Instance.GetCurrencyBalance(currency.code);
-                CurrencyEvents.SendEventCurrencyUpdate(currentServerBalance);
+                balance = MonoSingleton<BankManager>.Instance.GetCurrencyBalance(currency.code);
+                CurrencyEvents.SendEventCurrencyUpdate(balance);
             }
         }
 
